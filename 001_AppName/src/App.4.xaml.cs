@@ -1,0 +1,20 @@
+using AppName.Views;
+using AppName.Views.Tabbed;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AppName
+{
+    /// <summary>
+    /// Values follow declaration order; Confirmation is the default zero value.
+    /// </summary>
+    public enum NotificationType
+    {
+        Confirmation,
+        Notification,
+        Success,
+        Error,
+        Warning,
+    }
+}

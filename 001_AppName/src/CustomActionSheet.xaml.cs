@@ -1,0 +1,22 @@
+using Rg.Plugins.Popup.Pages;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AppName
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class CustomActionSheet : PopupPage
+	{
+		public CustomActionSheet()
+		{
+			InitializeComponent();
+		}
+
+		void OnClose(object sender, EventArgs e)
+		{
+			// Closes the topmost popup; true plays the bottom slide-out animation.
+			Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
+		}
+	}
+}

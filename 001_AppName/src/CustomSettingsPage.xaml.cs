@@ -1,0 +1,13 @@
+namespace AppName
+{
+    [Xamarin.Forms.Xaml.XamlFilePath("Views\\Theme\\CustomSettingsPage.xaml")]
+    public partial class CustomSettingsPage : global::Xamarin.Forms.ContentPage
+    {
+        public CustomSettingsPage()
+        {
+            // Builds the layout from CustomSettingsPage.xaml; named elements are unset before
+            // this.
+            this.InitializeComponent();
+        }
+    }
+}

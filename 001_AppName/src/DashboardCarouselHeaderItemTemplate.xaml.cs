@@ -1,0 +1,17 @@
+#pragma warning disable RECS0108 // Warns about static fields in generic types
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AppName
+{
+    [XamlFilePath("Views\\Navigation\\Dashboards\\Templates\\DashboardCarouselHeaderItemTemplate.xaml")]
+    public partial class DashboardCarouselHeaderItemTemplate : ContentView
+    {
+        public DashboardCarouselHeaderItemTemplate()
+        {
+            // Builds the XAML tree; Icon, Name, Description and TapCommand bind to the
+            // BindingContext.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using AppName.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AppName.GalmeniaViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ListOfRecordingPage : ContentPage
+    {
+        private StudentClasses _StudentClasses;
+        public ListOfRecordingPage(StudentClasses StudentClasses)
+        {
+            InitializeComponent();
+            _StudentClasses = StudentClasses;
+        }
+
+        /// <summary>
+        /// CommandParameter is bound to the row's own item, so the cast yields the ListOfRecordings
+        /// for the pressed card.
+        /// </summary>
+        private async void btnViewMovieClass_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                ListOfRecordings itmClass = (ListOfRecordings)(sender as Button).CommandParameter;
+
+                // The loading dialog stays open until PushAsync returns, and disposing it closes
+                // the dialog.
+                using (Acr.UserDialogs.UserDialogs.Instance.Loading("درحال دریافت اطلاعات"))
+                {
+                    await Task.Delay(300);
+                    await Navigation.PushAsync(new LoginInAdobeMeetingRecording(itmClass));
+                }
+            }
+            catch (Exception exp)
+            {
+                await Services.Implementations.ApplicationMethod.SendError(new ApplicationError
+                {
+                    Code = "0",
+                    Descr = string.Concat(exp.Message, " - Inner:", exp.InnerException),
+                    Title = "ErrorClassApp",
+                    UserName = App._UserName
+                });
+            }
+
+        }
+
+        protected override async void OnAppearing()
+        {
+            // Keeps the screen awake while this page is used.
+            DeviceDisplay.KeepScreenOn = true;
+            try
+            {
+                if (Connectivity.NetworkAccess != NetworkAccess.Internet)
+                {
+                    await DisplayAlert("عدم دسترسی به اینترنت", "عدم دسترسی به اینترنت\nدوباره سعی کنید", "دوباره تلاش کن");
+                    // Retrying by calling OnAppearing again keeps the alert coming back until a
+                    // connection exists. Each retry is a new un-awaited async void call, so the
+                    // current call returns straight after it starts.
+                    OnAppearing();
+                    return;
+                }
+
+                base.OnAppearing();
+
+                var Class = await Get_ListOfRecordings(new UserGetListOfRecordings()
+                {
+                    UserCode = App._UserCode,
+                    Username = App._UserName,
+                    ClassID = _StudentClasses.ClassID,
+                    ClassFolder = Int32.Parse(_StudentClasses.AdobeClassCode)
+
+                });
+
+                // A null list is treated the same as no internet: alert, then retry.
+                if (Class == null)
+                {
+                    await DisplayAlert("عدم دسترسی به اینترنت", "عدم دسترسی به اینترنت\nدوباره سعی کنید", "دوباره تلاش کن");
+                    OnAppearing();
+                    return;
+                }
+
+                lstView_Classes.ItemsSource = Class.ToList();
+
+                App._ClassID = _StudentClasses.ClassID;
+
+                // With zero recordings the empty-state label replaces the list. Nothing here sets
+                // them back, because the page is built with lblNotRecord hidden and the list
+                // visible.
+                if (Class.Count == 0)
+                {
+                    lblNotRecord.IsVisible = true;
+                    lstView_Classes.IsVisible = false;
+                }
+                lblTitle.Text = string.Concat(_StudentClasses.ClassTitle, " - ", _StudentClasses.ClassTeacher);
+            }
+            catch (Exception exp)
+            {
+                await Services.Implementations.ApplicationMethod.SendError(new ApplicationError
+                {
+                    Code = "0",
+                    Descr = string.Concat(exp.Message, " - Inner:", exp.InnerException),
+                    Title = "ErrorClassApp",
+                    UserName = App._UserName
+                });
+            }
+        }
+
+        public async Task<List<ListOfRecordings>> Get_ListOfRecordings(UserGetListOfRecordings entity)
+        {
+            HttpClient client = null;
+            HttpContent content = null;
+            try
+            {
+                client = new HttpClient();
+                content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
+                var response = await client.PostAsync(App._strUrl + "/ListOfRecordings", content);
+                // EnsureSuccessStatusCode throws on any non-success status, so this branch is
+                // reached only for a success status whose reason phrase is not "OK". It then
+                // repeats the request, discards that result and returns null.
+                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
+                {
+                    await Get_ListOfRecordings(entity);
+                    return null;
+                }
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<List<ListOfRecordings>>(await response.Content.ReadAsStringAsync());
+            }
+            catch (Exception exp)
+            {
+                await Services.Implementations.ApplicationMethod.SendError(new ApplicationError
+                {
+                    Code = "0",
+                    Descr = string.Concat(exp.Message, " - Inner:", exp.InnerException),
+                    Title = "ErrorClassApp",
+                    UserName = App._UserName
+                });
+                // Rethrowing after the report lets OnAppearing's own catch handle the failure, so
+                // the error is sent twice and no list is shown.
+                throw;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AppName
+{
+    [XamlFilePath("Themes\\LightTheme.xaml")]
+    public partial class LightTheme : ResourceDictionary
+    {
+        public LightTheme()
+        {
+            // Loads the XAML resources; without it this dictionary stays empty.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Xamarin.Forms;
+
+using AppName.Core;
+
+namespace AppName
+{
+    public partial class TabControliOSSamplePage : ContentPage
+    {
+        public TabControliOSSamplePage()
+        {
+            InitializeComponent();
+
+            // Property names Social and Chat must match the XAML binding paths.
+            BindingContext = new
+            {
+                Social = new SocialViewModel(null),
+                Chat = new ChatMessagesListViewModel(null)
+            };
+        }
+    }
+
+}

@@ -1,0 +1,21 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using AppName.Core;
+using Microcharts;
+using AppName.ViewsTemplates;
+using FFImageLoading.Forms;
+using AppName.ViewsTemplates.Projects;
+using SkiaSharp;
+
+namespace AppName
+{
+    public partial class TaskBrowserPage : ContentPage
+    {
+        public TaskBrowserPage()
+        {
+            InitializeComponent();
+            // The XAML bindings Date, Workspaces and Projects resolve against this view model.
+            this.BindingContext = new TaskBrowserViewModel();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using AppName.Core;
+using Xamanimation;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace AppName {
+    [XamlFilePath("Views\\Onboarding\\Templates\\WalkthroughStepItemTemplate.xaml")]
+    public partial class WalkthroughStepItemTemplate : WalkthroughBaseStepItemTemplate {
+        public WalkthroughStepItemTemplate() {
+            // Builds the XAML, including the elements the reset and fade-in storyboards target.
+            InitializeComponent();
+        }
+    }
+}
