@@ -29,21 +29,5 @@ namespace AppName
         /// It is read once, when the class is first used.
         /// </summary>
         public static string _Version = AppInfo.VersionString.Replace("/", ".").Replace(",", ".");
-        public App()
-        {
-            InitializeComponent();
-        }
-
-        protected override void OnStart()
-        {
-        }
-
-        protected override void OnSleep()
-        {
-        }
-
-        protected override void OnResume()
-        {
-        }
     }
 }

@@ -1,11 +1,6 @@
 using System;
 using Acr.UserDialogs;
-using GrialKit;
 using AppName.Core;
-using AppName.Core.ViewModels.UserAccountFlow;
-using AppName.Core.Domain;
-using AppName.Core.Services;
-using AppName.Core.ViewModels.ShippingFlow;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms.Xaml;
@@ -28,14 +23,6 @@ namespace AppName
 		/// Current device identifier.
 		/// </summary>
 		public string DeviceUUId = Guid.NewGuid().ToString();
-		/// <summary>
-		/// The normal constructor of the application.
-		/// </summary>
-		public App()
-		{
-			InitializeComponent();
-			this.XamlInit();
-		}
 		void XamlInit()
 		{
 			// The page is fetched each time a dialog needs it, so dialogs use whatever MainPage is

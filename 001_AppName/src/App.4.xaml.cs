@@ -1,5 +1,3 @@
-using AppName.Views;
-using AppName.Views.Tabbed;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

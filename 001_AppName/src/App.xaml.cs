@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MitabexTools.Services;
 
 namespace AppName
 {
@@ -26,6 +25,7 @@ namespace AppName
         public App()
         {
             InitializeComponent();
+            XamlInit();
             Resources["DefaultStringResources"] = new Resx.AppResources();
             SamplesCatalog.Initialize();
 

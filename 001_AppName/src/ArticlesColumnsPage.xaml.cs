@@ -1,8 +1,6 @@
 namespace AppName {
     using System;
     using Acr.UserDialogs;
-    using Microcharts;
-    using Rg.Plugins.Popup.Extensions;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     

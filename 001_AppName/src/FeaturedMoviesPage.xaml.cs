@@ -4,15 +4,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using AppName.Core;
-using Microcharts;
-using SkiaSharp;
 
 using FFImageLoading.Forms;
 
 using CarouselView.FormsPlugin.Abstractions;
 
-using Rg.Plugins.Popup.Extensions;
-using FFImageLoading.Svg.Forms;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 

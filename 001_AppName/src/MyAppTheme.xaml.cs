@@ -1,5 +1,4 @@
 using AppName.Core;
-using Microcharts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

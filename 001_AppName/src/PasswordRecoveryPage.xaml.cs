@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using AppName.Core;
-using FFImageLoading.Svg.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using AppName.Core;
-using AppName.Core.ViewModels.EcommerceFlow;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using FFImageLoading.Svg.Forms;
 using CarouselView.FormsPlugin.Abstractions;
 using FFImageLoading.Forms;
 using FFImageLoading;
@@ -10,7 +9,6 @@ using Xamanimation;
 using AppName.Core;
 using GalaSoft.MvvmLight.Command;
 using FFImageLoading.Transformations;
-using Rg.Plugins.Popup.Extensions;
 
 namespace AppName
 {

@@ -2,7 +2,6 @@ using AppName.Core;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using FFImageLoading.Svg.Forms;
 using FFImageLoading.Forms;
 
 namespace AppName

@@ -1,4 +1,3 @@
-using MediaManager;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,8 +1,6 @@
 using System;
 using FFImageLoading;
 using FFImageLoading.Transformations;
-using Microcharts;
-using SkiaSharp;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -6,8 +6,6 @@ namespace AppName
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using AppName;
-    using global::MediaManager;
-    using global::MediaManager.Forms;
     using AppName.Core;
     using global::FFImageLoading;
     using global::FFImageLoading.Transformations;

@@ -1,11 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using AppName.Core;
-using Microcharts;
 using AppName.ViewsTemplates;
 using FFImageLoading.Forms;
 using AppName.ViewsTemplates.Projects;
-using SkiaSharp;
 
 namespace AppName
 {

@@ -1,6 +1,4 @@
-using AppName.Core.ViewModel;
 using AppName.Models;
-using AppName.DependencyServices;
 using AppName.Services;
 using AppName.Services.Implementations;
 using AppName.GalmeniaViews.MenuPage;
@@ -23,7 +21,6 @@ using AppName.Core;
 using System.Net;
 using System.Net.Security;
 using Acr.UserDialogs;
-using Xamanimation;
 
 namespace AppName.GalmeniaViews
 {

@@ -1,5 +1,4 @@
 using AppName.Models;
-using AppName.Services.Abstraction;
 using AppName.Services.Implementations;
 using Newtonsoft.Json;
 using Plugin.Permissions;
@@ -121,7 +120,7 @@ namespace AppName.GalmeniaViews
         public async void RunTimePermission()
         {
             var statusWriteExternalStorage = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera);
-            if (statusWriteExternalStorage != PermissionStatus.Granted)
+            if (statusWriteExternalStorage != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
             {
                 await Utils.CheckPermissions(Permission.Camera);
             }
@@ -161,6 +160,8 @@ namespace AppName.GalmeniaViews
                 // as the address of the recording.
                 if (data.intValue == 1)
                 {
+                    // A refresh replaces the earlier web view instead of adding a second one.
+                    if (v != null) stkM.Children.Remove(v);
                     v = new CustomeWebView();
                     v.Source = data.stringValue;
                     RunTimePermission();
@@ -169,9 +170,8 @@ namespace AppName.GalmeniaViews
                     // With the All flag, the bounds (1, 1, 1, 1) make the web view fill the whole
                     // layout.
                     AbsoluteLayout.SetLayoutBounds(v, new Rectangle(1, 1, 1, 1));
-                    // The web view goes in before the 60-second timer adds the labels, so it
-                    // becomes child 0, which OnDisappearing relies on.
-                    stkM.Children.Add(v);
+                    // The web view goes in as child 0, so the watermark labels draw above it.
+                    stkM.Children.Insert(0, v);
                   
                     lblError.HorizontalTextAlignment = TextAlignment.End;
                     lblError.Opacity = .4;
@@ -246,10 +246,9 @@ namespace AppName.GalmeniaViews
                 v.IsVisible = false;
                 v.Reload();
                 v.IsEnabled = false;
-                v.RemoveBinding(null);
+                v.RemoveBinding(WebView.SourceProperty);
+                stkM.Children.Remove(v);
                 v = null;
-                // This removes child 0, which is the web view when it was added before the labels.
-                stkM.Children.RemoveAt(0);
                 var v1 = new WebView();
                 v1.Source = "https://google.com/";
                 stkM.Children.Add(v1);

@@ -233,6 +233,8 @@ namespace AppName.GalmeniaViews
                         {
 
 
+                            // A refresh replaces the earlier web view instead of adding a second one.
+                            if (v != null) this.stk1.Children.Remove(v);
                             v = new CustomeWebView();
                             v.Source = r.stringValue;
                             RunTimePermission();
@@ -240,7 +242,7 @@ namespace AppName.GalmeniaViews
                             // With all flags proportional, the rectangle (1, 1, 1, 1) fills the
                             // whole layout.
                             AbsoluteLayout.SetLayoutBounds(v, new Rectangle(1, 1, 1.0, 1));
-                            this.stk1.Children.Add(v);
+                            this.stk1.Children.Insert(0, v);
 
 
                             lblError.HorizontalTextAlignment = TextAlignment.End;
@@ -357,11 +359,9 @@ namespace AppName.GalmeniaViews
                 v.IsVisible = false;
                 v.Reload();
                 v.IsEnabled = false;
-                v.RemoveBinding(null);
+                v.RemoveBinding(WebView.SourceProperty);
+                this.stk1.Children.Remove(v);
                 v = null;
-                // Removes the first child, which is the class web view only if it was added before
-                // the watermark labels.
-                this.stk1.Children.RemoveAt(0);
 
 
 

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace AppName
+{
+    /// <summary>
+    /// The sample screens that the side menu offers after the class app's own entries.
+    /// </summary>
+    public static class SamplesCatalog
+    {
+        public static List<MainMenuEntry> Samples { get; } = new List<MainMenuEntry>();
+
+        public static void Initialize()
+        {
+            if (Samples.Count > 0)
+                return;
+        }
+
+        /// <summary>
+        /// A screen that pushes others, shown in the detail inside its own NavigationPage.
+        /// </summary>
+        static void InNavigation(string name, string icon, Func<Page> create) =>
+            Add(name, icon, (nav, openAsRoot) => { openAsRoot(new NavigationPage(create())); return Task.CompletedTask; });
+
+        /// <summary>
+        /// A screen that closes itself, or a navigation page with a close item, pushed modally.
+        /// </summary>
+        static void Modal(string name, string icon, Func<Page> create) =>
+            Add(name, icon, (nav, openAsRoot) => nav.PushModalAsync(create()));
+
+        /// <summary>
+        /// A screen that closes itself with PopAsync, pushed over the current detail page.
+        /// </summary>
+        static void Pushed(string name, string icon, Func<Page> create) =>
+            Add(name, icon, (nav, openAsRoot) =>
+            {
+                if (Application.Current.MainPage is MasterDetailPage shell && shell.Detail is NavigationPage detail)
+                {
+                    shell.IsPresented = false;
+                    return detail.PushAsync(create());
+                }
+                openAsRoot(new NavigationPage(create()));
+                return Task.CompletedTask;
+            });
+
+        /// <summary>
+        /// A dialog shown over the current page.
+        /// </summary>
+        static void Popup(string name, string icon, Func<PopupPage> create) =>
+            Add(name, icon, (nav, openAsRoot) => PopupNavigation.Instance.PushAsync(create()));
+
+        static void Add(string name, string icon, Func<INavigation, Action<Page>, Task> open) =>
+            Samples.Add(new MainMenuEntry { Name = name, Icon = icon, Open = open });
+    }
+}

@@ -1,0 +1,9 @@
+namespace AppName.ViewModels
+{
+    /// <summary>
+    /// The downloaded files of a class.
+    /// </summary>
+    public class FileListViewModel
+    {
+    }
+}
