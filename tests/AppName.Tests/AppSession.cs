@@ -87,6 +87,22 @@ namespace AppName.Tests
         protected void WaitForAlert(string text) =>
             Assert.True(StubPlatform.RunUntil(() => LastAlert()?.Contains(text) == true, Wait), "last alert: " + LastAlert());
 
+        /// <summary>
+        /// Logs in, opens the side menu and taps the entry of that name, as a user would.
+        /// </summary>
+        protected Page OpenFromMenu(string name)
+        {
+            LogIn("student1");
+            var shell = (MasterDetailPage)app.MainPage;
+            shell.IsPresented = true;
+            var entries = ((MainMenuViewModel)shell.Master.BindingContext).MainMenuEntries;
+            var row = entries.FindIndex(e => e.Name == name);
+            Assert.True(row >= 0, "no menu entry " + name);
+            Assert.True(StubPlatform.TapRow(Current, row + 1));
+            StubPlatform.RunUntil(() => false, TimeSpan.FromMilliseconds(200));
+            return Current;
+        }
+
         protected GalmeniaViews.HomePage LogIn(string user, string password = "123456")
         {
             Start();
