@@ -73,6 +73,7 @@ namespace AppName.GalmeniaViews.MenuPage
 
                 await Xamarin.Essentials.SecureStorage.SetAsync("_EmailApprove", "true");
                 App._Email = txtEmail.Text;
+                await Xamarin.Essentials.SecureStorage.SetAsync("_Email", App._Email);
 
                 await DisplayAlert("اطلاع", "عملیات با موفقیت انجام شد .", "بله");
                 Application.Current.MainPage = new MainPage();
@@ -86,7 +87,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 return;
 
             var value1 = txtEmail.Text;
-            Regex reg = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+            Regex reg = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
             Match match = reg.Match(value1);
             if (!match.Success)

@@ -54,6 +54,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 }
                 await SecureStorage.SetAsync("_MobileApprove", "true");
                 App._Mobile = txtMobile.Text;
+                await SecureStorage.SetAsync("txtMobile", App._Mobile);
                 await DisplayAlert("اطلاع", "عملیات با موفقیت انجام شد .", "بله");
                 Application.Current.MainPage = new MainPage();
                 return;

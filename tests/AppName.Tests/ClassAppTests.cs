@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using AppName.GalmeniaViews;
+using AppName.GalmeniaViews.MenuPage;
+using StudentClasses = AppName.Models.StudentClasses;
+using FormsHost;
+using Plugin.Permissions;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace AppName.Tests
+{
+    public class ClassAppTests : AppSession
+    {
+        public ClassAppTests(ApiFixture api) : base(api) { }
+
+        // The second seeded class has no recordings, no files and no live room; its buttons are hidden,
+        // so its pages are opened the way the home page opens them.
+        static readonly StudentClasses QuietClass = new StudentClasses { ClassID = 2, AdobeClassCode = "40822", ClassTitle = "فیزیک ۱ - گروه ب", ClassTeacher = "دکتر حسینی" };
+
+        void Push(Page page) => ((MasterDetailPage)app.MainPage).Detail.Navigation.PushAsync(page);
+
+        [Fact]
+        public void RecordingsOfAClassAreListedAndAnEmptyClassSaysSo()
+        {
+            LogIn("student1");
+            Tap("جلسات ضبط شده");
+            WaitFor<ListOfRecordingPage>(p => Screen.Contains("[row 2]"));
+            Assert.Contains("جلسه اول - حد و پیوستگی", Screen);
+            Assert.Contains("زمان شروع: 10:00", Screen);
+
+            StubPlatform.Back(app);
+            Push(new ListOfRecordingPage(QuietClass));
+            WaitForText("جلسه ای یافت نشد...");
+        }
+
+        [Fact]
+        public void WatchingARecordingOpensTheServersUrlWithTheWatermark()
+        {
+            LogIn("student1");
+            Tap("جلسات ضبط شده");
+            WaitFor<ListOfRecordingPage>(p => Screen.Contains("[row 1]"));
+            Tap("مشاهده جلسه ضبط شده");
+            var page = WaitFor<LoginInAdobeMeetingRecording>(p => Screen.Contains("[web]"));
+            Assert.Matches(@"\[web\] http://127\.0\.0\.1:\d+/play/1/p3k9x1a\?session=\w+", Screen);
+            Assert.Equal(Plugin.Permissions.Abstractions.PermissionStatus.Granted, CrossPermissions.Current.CheckPermissionStatusAsync(Plugin.Permissions.Abstractions.Permission.Camera).Result);
+
+            StubPlatform.AdvanceTime(TimeSpan.FromSeconds(61));
+            Assert.Contains("رضایی", Screen);
+            Assert.Contains("student1", Screen);
+            Assert.Contains("09121111111", Screen);
+
+            var first = Screen.Split('\n').Single(l => l.StartsWith("[web]"));
+            Tap("بروزرسانی");
+            Assert.True(StubPlatform.RunUntil(() => Screen.Split('\n').Count(l => l.StartsWith("[web]")) == 1 && !Screen.Contains(first), Wait), Screen);
+
+            StubPlatform.Back(app);
+            WaitFor<ListOfRecordingPage>();
+            Assert.Empty(page.FindByName<AbsoluteLayout>("stkM").Children.OfType<CustomeWebView>());
+        }
+
+        [Fact]
+        public void JoiningOpensTheLiveRoomOrShowsWhyNot()
+        {
+            LogIn("student1");
+            Tap("ورود به جلسه آنلاین");
+            WaitFor<LoginInAdobeMeetingURL>(p => Screen.Contains("[web]"));
+            Assert.Matches(@"\[web\] http://127\.0\.0\.1:\d+/live/1\?session=\w+", Screen);
+
+            StubPlatform.Back(app);
+            WaitFor<HomePage>();
+            App._ClassID = QuietClass.ClassID;
+            Push(new LoginInAdobeMeetingURL(QuietClass));
+            WaitForAlert("خطا: ");
+            Assert.DoesNotContain("[web]", Screen);
+        }
+
+        HomePage DownloadList()
+        {
+            var home = LogIn("student1");
+            Tap("جلسات ضبط شده قابل دانلود");
+            WaitFor<Offline_ClassesDownload>(p => Screen.Contains("[row 2]"));
+            return home;
+        }
+
+        static string SavedFile(string name) => Path.Combine(SecureStorage.GetAsync("strPath").Result, name);
+
+        [Fact]
+        public void DownloadShowsProgressAndSavesTheFileThatIsThenPlayedAndDeleted()
+        {
+            DownloadList();
+            Assert.Contains("حجم فایل: 1MB | دانلود", Screen);
+            Tap("دانلود");
+            var page = WaitFor<DownloadPageClass>(p => Screen.Contains("دانلود به پایان رسید!"));
+            Assert.Equal(100, ((ViewModels.Download.DownloadViewModel)page.BindingContext).ProgressValue, 1);
+            Assert.Equal(Xamarin.Essentials.PermissionStatus.Granted, Permissions.CheckStatusAsync<Permissions.StorageWrite>().Result);
+            Assert.True(File.Exists(SavedFile("math1-session1.mp4")));
+
+            Tap("بازگشت");
+            WaitFor<Offline_ClassesDownload>(p => Screen.Contains("| پخش | حذف"));
+            File.WriteAllText(Path.Combine(FileSystem.CacheDirectory, "old.mp4"), "x");
+            Tap("پخش");
+            var movie = WaitFor<ShowOfflineMovie>();
+            var player = (Core.VideoPlayer)movie.Content;
+            Assert.Equal(Path.Combine(FileSystem.CacheDirectory, "math1-session1.mp4"), player.Source);
+            Assert.Equal(1800000, new FileInfo(player.Source).Length);
+            Assert.False(File.Exists(Path.Combine(FileSystem.CacheDirectory, "old.mp4")));
+
+            StubPlatform.Back(app);
+            WaitFor<Offline_ClassesDownload>();
+            Tap("حذف");
+            WaitFor<Offline_ClassesDownload>(p => !Screen.Contains("حذف"));
+            Assert.Contains("آیا از حذف فایل اطمینان دارید؟", LastAlert());
+            Assert.False(File.Exists(SavedFile("math1-session1.mp4")));
+        }
+
+        [Fact]
+        public void AFileThatIsNotWholeIsNotPlayed()
+        {
+            DownloadList();
+            Tap("دانلود");
+            WaitFor<DownloadPageClass>(p => Screen.Contains("دانلود به پایان رسید!"));
+            Tap("بازگشت");
+            WaitFor<Offline_ClassesDownload>(p => Screen.Contains("پخش"));
+            using (var file = File.OpenWrite(SavedFile("math1-session1.mp4")))
+                file.SetLength(100000);
+            Tap("پخش");
+            WaitForAlert("فایل دانلود شده، کامل نیست");
+            Assert.IsType<Offline_ClassesDownload>(Current);
+        }
+
+        [Fact]
+        public void StoppingARunningDownloadShowsTheCancelledState()
+        {
+            // A server that sends the headers and a first part, then stalls, keeps the download running.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var stalled = new Thread(() =>
+            {
+                try
+                {
+                    using var client = listener.AcceptTcpClient();
+                    var stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    var head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1000000\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(new byte[1000], 0, 1000);
+                    Thread.Sleep(3000);
+                }
+                catch (SocketException) { }
+            }) { IsBackground = true };
+            stalled.Start();
+            LogIn("student1");
+            Push(new DownloadPageClass("http://127.0.0.1:" + port + "/files/stalled.mp4"));
+            var page = WaitFor<DownloadPageClass>(p => ((ViewModels.Download.DownloadViewModel)p.BindingContext).ProgressValue > 0);
+            Tap("توقف دانلود");
+            WaitForText("دانلود متوقف شد! لطفاً بازگشت را بزنید.");
+            Assert.False(((ViewModels.Download.DownloadViewModel)page.BindingContext).IsDownloading);
+            listener.Stop();
+        }
+    }
+}
