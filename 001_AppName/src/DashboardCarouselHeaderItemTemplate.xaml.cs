@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AppName
 {
-    [XamlFilePath("Views\\Navigation\\Dashboards\\Templates\\DashboardCarouselHeaderItemTemplate.xaml")]
     public partial class DashboardCarouselHeaderItemTemplate : ContentView
     {
         public DashboardCarouselHeaderItemTemplate()

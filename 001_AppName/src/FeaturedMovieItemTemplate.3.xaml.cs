@@ -115,8 +115,8 @@ namespace AppName
 
 				var videoBehavior = new Core.FullScreenVideoBehavior
 				{
-					SkinTemplate = (ControlTemplate)App.Current.Resources["VideoPlayerSkin"],
-					ErrorTemplate = (ControlTemplate)App.Current.Resources["VideoPlayerErrorSkin"]
+					SkinTemplate = (ControlTemplate)root.Resources["VideoPlayerSkin"],
+					ErrorTemplate = (ControlTemplate)root.Resources["VideoPlayerErrorSkin"]
 				};
 				// The source path goes through the button's context rather than the behaviour's
 				// own, because behaviours don't inherit a binding context from the element they
@@ -201,7 +201,7 @@ namespace AppName
 				var genresPanel = new Core.WrapPanel
 				{
 					VerticalOptions = LayoutOptions.Center,
-					ItemTemplate = new DataTemplate(new GenreTemplateLoader().LoadDataTemplate)
+					ItemTemplate = new DataTemplate(new GenreTemplateLoader { root = root }.LoadDataTemplate)
 				};
 				Grid.SetColumn(genresPanel, 1);
 				genresPanel.SetBinding(Core.WrapPanel.ItemsSourceProperty, "Genres");

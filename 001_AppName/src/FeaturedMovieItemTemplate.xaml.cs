@@ -20,6 +20,38 @@ namespace AppName
             carousel.Position = 1;
         }
 
+        object LoadFirstPage() => new fn { root = this, parentValues = new object[] { this } }.LoadDataTemplate();
+
+        object LoadSecondPage() => new FeaturedItemTemplateLoader { root = this }.LoadDataTemplate();
+
+        private sealed partial class fn
+        {
+            internal FeaturedMovieItemTemplate root;
+            internal object[] parentValues;
+        }
+
+        private sealed partial class FeaturedItemTemplateLoader
+        {
+            internal FeaturedMovieItemTemplate root;
+        }
+
+        private sealed class GenreTemplateLoader
+        {
+            internal FeaturedMovieItemTemplate root;
+
+            internal object LoadDataTemplate() => root.CreateTagTemplate().CreateContent();
+        }
+
+        private sealed class CastTemplateLoader
+        {
+            internal object LoadDataTemplate() => CreateNameTemplate().CreateContent();
+        }
+
+        private sealed class CastSeparatorTemplateLoader
+        {
+            internal object LoadDataTemplate() => FeaturedMovieItemTemplate.LoadDataTemplate(new object[0]);
+        }
+
         private void InitializeComponent()
         {
             var resources = new ResourceDictionary();

@@ -1,4 +1,6 @@
+using System.Linq;
 using AppName.Core;
+using FFImageLoading.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
@@ -8,6 +10,37 @@ namespace AppName
 {
     public partial class MovieDetailPage : ContentPage
     {
+        /// <summary>
+        /// The movie's backdrop, name, director, genres as tags, overview and cast names.
+        /// </summary>
+        public MovieDetailPage(FlowMovieData movie)
+        {
+            Title = movie?.Name;
+            BindingContext = movie;
+            SetDynamicResource(BackgroundColorProperty, "BasePageColor");
+
+            var backdrop = new CachedImage { Aspect = Aspect.AspectFill, HeightRequest = 220 };
+            backdrop.SetBinding(CachedImage.SourceProperty, nameof(FlowMovieData.BackdropImage));
+            var name = new Label { FontSize = 24, FontAttributes = FontAttributes.Bold };
+            name.SetBinding(Label.TextProperty, nameof(FlowMovieData.Name));
+            var director = new Label { FontAttributes = FontAttributes.Italic };
+            director.SetBinding(Label.TextProperty, nameof(FlowMovieData.Director));
+            var genres = new WrapPanel { ItemTemplate = TagTemplate };
+            genres.SetBinding(WrapPanel.ItemsSourceProperty, nameof(FlowMovieData.Genres));
+            var overview = new Label();
+            overview.SetBinding(Label.TextProperty, nameof(FlowMovieData.Overview));
+            // The text template shows each item itself, so the cast is given as names.
+            var cast = new WrapPanel { ItemTemplate = TextTemplate, ItemSeparatorTemplate = ColonTemplate, ItemsSource = movie?.Cast?.Select(c => c.Name).ToList() };
+
+            Content = new ScrollView
+            {
+                Content = new StackLayout
+                {
+                    Children = { backdrop, new StackLayout { Padding = 20, Spacing = 10, Children = { name, director, genres, overview, cast } } }
+                }
+            };
+        }
+
         /// <summary>
         /// Expression-bodied, so every read builds a new template, and the converter is looked up
         /// for each tag created.

@@ -56,7 +56,7 @@ namespace AppName
                 Margin = new Thickness(0d, 480d, 0d, 10d)
             };
             sectionsRepeater.SetBinding(Repeater.ItemsSourceProperty, new Binding("Sections"));
-            sectionsRepeater.SetValue(Repeater.OrientationProperty, RepeaterOrientation.Horizontal);
+            sectionsRepeater.SetValue(Repeater.OrientationProperty, RepeaterOrientation.Vertical);
             sectionsRepeater.SetValue(Repeater.ItemSizeProperty, (double)new OnIdiom<double> { Phone = 180d, Tablet = 314d });
 
             var sectionTemplate = new DataTemplate();

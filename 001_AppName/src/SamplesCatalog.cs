@@ -18,6 +18,9 @@ namespace AppName
         {
             if (Samples.Count > 0)
                 return;
+
+            Modal("Movies Main Page", "\ue02c", () => new MoviesNavigationPage(new MoviesMainPage()));
+            InNavigation("Featured Movies Page", "\ue838", () => new FeaturedMoviesPage());
         }
 
         /// <summary>
