@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace AppName.Core
 {
-	// Checks the entry's text on every change; IsValid stays true until there is text to check.
+	// Checks the entry's text on every change; an empty entry counts as valid, so no error shows before typing.
 	public abstract class EntryValidatorBehavior : Behavior<Entry>
 	{
 		public static readonly BindableProperty IsValidProperty = Bp.Create<EntryValidatorBehavior, bool>(nameof(IsValid), true);
@@ -32,7 +32,7 @@ namespace AppName.Core
 		protected void Validate()
 		{
 			if (Entry != null)
-				IsValid = Check(Entry.Text ?? string.Empty);
+				IsValid = string.IsNullOrEmpty(Entry.Text) || Check(Entry.Text);
 		}
 
 		protected abstract bool Check(string text);
@@ -49,7 +49,8 @@ namespace AppName.Core
 
 	public class NumberValidatorBehavior : EntryValidatorBehavior
 	{
-		protected override bool Check(string text) => text.Length > 0 && text.All(char.IsDigit);
+		// ASCII digits only: the pages parse the number with ulong.TryParse, which takes no other digits.
+		protected override bool Check(string text) => text.All(c => c >= '0' && c <= '9');
 	}
 
 	// Valid when the entry's text equals TextToMatch.
