@@ -42,7 +42,7 @@ namespace AppName.Core
 
 	public class EmailValidatorBehavior : EntryValidatorBehavior
 	{
-		static readonly Regex Email = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+		static readonly Regex Email = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
 		protected override bool Check(string text) => Email.IsMatch(text);
 	}
