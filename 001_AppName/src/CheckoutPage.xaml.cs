@@ -9,6 +9,18 @@ namespace AppName
 {
 	public partial class CheckoutPage : ContentPage
 	{
+		CardView detail, options, total, address, payment;
+		Repeater ShippingOptionsRepeater;
+		Button confirm;
+
+		public CheckoutPage(FlowProductData product = null, int quantity = 1)
+		{
+			InitializeComponent();
+			BindingContext = new CheckoutViewModel(product, quantity);
+		}
+
+		async void OnConfirm(object sender, EventArgs e) => await Navigation.PushAsync(new ShippingDetailPage());
+
 		/// <summary>
 		/// Every card starts at opacity 0, so only the Appearing storyboard makes it visible.
 		/// </summary>
@@ -215,6 +227,25 @@ namespace AppName
 			mainGrid.Children.Add(bottomGrid);
 
 			Content = mainGrid;
+		}
+
+		sealed class ShippingOptionTemplateLoader
+		{
+			public CheckoutPage Root { get; set; }
+
+			public object LoadDataTemplate() => Root.CreateShippingOptionTemplate().CreateContent();
+		}
+
+		sealed class SelectedShippingOptionTemplateLoader
+		{
+			public CheckoutPage Root { get; set; }
+
+			public object LoadDataTemplate() => new df { parentValues = new object[] { Root } }.LoadDataTemplate();
+		}
+
+		private sealed partial class df
+		{
+			internal object[] parentValues;
 		}
 
 		private static void AddInfoCardDefinitions(CardView card)

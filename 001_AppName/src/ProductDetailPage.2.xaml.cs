@@ -8,18 +8,8 @@ namespace AppName
 	/// <summary>
 	/// A content page that shows the selected product.
 	/// </summary>
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Views\\EcommerceFlow\\ProductDetailPage.xaml")]
 	public partial class ProductDetailPage : ContentPage
 	{
-		/// <summary>
-		/// Constructor of the product detail page.
-		/// </summary>
-		public ProductDetailPage()
-		{
-			InitializeComponent();
-		}
-
 		/// <summary>
 		/// Template with an unchecked and a checked state for showing more or fewer comments.
 		/// </summary>

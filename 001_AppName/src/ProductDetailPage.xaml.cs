@@ -11,5 +11,10 @@ namespace AppName
 			// Named elements such as Colors and scroll stay null until this runs.
 			InitializeComponent();
 		}
+
+		public ProductDetailPage(FlowProductData product) : this()
+		{
+			BindingContext = new ProductDetailViewModel(product, Navigation);
+		}
 	}
 }

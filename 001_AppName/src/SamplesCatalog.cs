@@ -18,6 +18,14 @@ namespace AppName
         {
             if (Samples.Count > 0)
                 return;
+
+            Modal(Resx.AppResources.PageTitleEcommerceMain, "\ue8cc", () => new EcommerceNavigationPage(new EcommerceMainPage()));
+            Pushed("Product Detail Page", "\ue54e", () => new ProductDetailPage(new EcommerceMainViewModel().Categories[0].Content[0]));
+            InNavigation(Resx.AppResources.PageTitleProductsGrid, "\ue8f0", () => new ProductsGridPage());
+            InNavigation(Resx.AppResources.PageTitleProductsGridVariant, "\ue8f1", () => new ProductsGridVariantPage());
+            InNavigation(Resx.AppResources.PageTitleProductOrder, "\ue85d", () => new ProductOrderPage());
+            InNavigation(Resx.AppResources.PageTitleCheckout, "\ue8a1", () => new CheckoutPage());
+            InNavigation(Resx.AppResources.PageTitleShippingDetail, "\ue558", () => new ShippingDetailPage());
         }
 
         /// <summary>

@@ -80,7 +80,7 @@ namespace AppName
             idColumnStyle.Setters.Add (new Setter { Property = DataGridColumn.ColumnWidthProperty, Value = new GridLength (120) });
             var idCellTemplate = new DataTemplate ();
             var idCellTemplateSetter = new Setter { Property = DataGridColumn.CellTemplateProperty };
-            var idCellTemplateLoader = new ct ();
+            var idCellTemplateLoader = new ShipmentRowTemplate ();
             idCellTemplateLoader.parentValues = new object[] { idCellTemplate, idCellTemplateSetter, idColumnStyle, this };
             idCellTemplateLoader.root = this;
             ((IDataTemplate)idCellTemplate).LoadTemplate = idCellTemplateLoader.LoadDataTemplate;
@@ -94,7 +94,7 @@ namespace AppName
             progressColumnStyle.Setters.Add (new Setter { Property = DataGridColumn.ColumnWidthProperty, Value = new GridLength (85) });
             var progressCellTemplate = new DataTemplate ();
             var progressCellTemplateSetter = new Setter { Property = DataGridColumn.CellTemplateProperty };
-            var progressCellTemplateLoader = new cu ();
+            var progressCellTemplateLoader = new DetailTemplate ();
             progressCellTemplateLoader.parentValues = new object[] { progressCellTemplate, progressCellTemplateSetter, progressColumnStyle, this };
             progressCellTemplateLoader.root = this;
             ((IDataTemplate)progressCellTemplate).LoadTemplate = progressCellTemplateLoader.LoadDataTemplate;
@@ -168,7 +168,7 @@ namespace AppName
             var dataGrid = new DataGrid ();
             // The 20 bottom padding and the iOS bottom safe-area effect both add space below the
             // last row.
-            dataGrid.SetValue (Layout.PaddingProperty, new Thickness (0d, 0d, 0d, 20d));
+            dataGrid.SetValue (Xamarin.Forms.Layout.PaddingProperty, new Thickness (0d, 0d, 0d, 20d));
             dataGrid.SetValue (AppName.Core.Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Bottom);
             dataGrid.SetValue (DataGrid.RowHeightProperty, 60d);
             dataGrid.SetValue (DataGrid.SelectionModeProperty, DataGridSelectionMode.TappedLargerText);

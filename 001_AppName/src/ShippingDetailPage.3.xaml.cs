@@ -100,6 +100,8 @@ namespace AppName
 			public DetailTemplate()
 			{
 			}
+
+			internal object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
 		}
 	}
 }

@@ -9,11 +9,6 @@ namespace AppName
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShippingDetailPage : ContentPage
     {
-        public ShippingDetailPage()
-        {
-            InitializeComponent();
-        }
-
         protected override void OnAppearing()
         {
             base.OnAppearing();
