@@ -18,6 +18,11 @@ namespace AppName
         {
             if (Samples.Count > 0)
                 return;
+
+            InNavigation(Resx.AppResources.PageTitleChatMessagesList, "\ue0b7", () => new ChatMessagesListPage());
+            InNavigation(Resx.AppResources.PageTitleChatTimeline, "\ue922", () => new ChatTimelinePage());
+            InNavigation(Resx.AppResources.PageTitleDocumentTimeline, "\ue873", () => new DocumentTimelinePage());
+            Popup("Notification Popup", "\ue7f4", () => new NotificationPopup { Message = "Your changes have been saved." });
         }
 
         /// <summary>
