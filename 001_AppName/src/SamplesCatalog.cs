@@ -23,6 +23,19 @@ namespace AppName
             InNavigation(Resx.AppResources.PageTitleChatTimeline, "\ue922", () => new ChatTimelinePage());
             InNavigation(Resx.AppResources.PageTitleDocumentTimeline, "\ue873", () => new DocumentTimelinePage());
             Popup("Notification Popup", "\ue7f4", () => new NotificationPopup { Message = "Your changes have been saved." });
+
+            InNavigation(Resx.AppResources.PageTitleTabControlAndroidSample, "\ue8d8", () => new TabControlAndroidSamplePage());
+            InNavigation(Resx.AppResources.PageTitleTabControlBottomPlacementSample, "\ue8d8", () => new TabControlBottomPlacementSamplePage());
+            InNavigation(Resx.AppResources.PageTitleTabControliOSSample, "\ue8d8", () => new TabControliOSSamplePage());
+            InNavigation(Resx.AppResources.PageTitleTabControlCustomSample, "\ue8d8", () => new TabControlCustomSamplePage());
+            InNavigation(Resx.AppResources.PageTitleTab, "\ue8d8", () => new TabPage());
+            Modal("Tabbed Login Page", "\ue7fd", () => new TabbedLoginPage());
+            Modal("Full Background Login Page", "\ue7fd", () => new FullBackgroundLoginPage());
+            Modal("Full Background Signup Page", "\ue7fd", () => new FullBackgroundSignupPage());
+            Modal(Resx.AppResources.PageTitleSimpleSignUp, "\ue7fd", () => new SimpleSignUpPage());
+            Modal(Resx.AppResources.PageTitlePasswordRecovery, "\ue897", () => new PasswordRecoveryPage());
+            InNavigation(Resx.AppResources.PageTitleEmployeeForm, "\ue873", () => new EmployeeFormPage());
+            InNavigation(Resx.AppResources.PageTitleOrganizationForm, "\ue873", () => new OrganizationFormPage());
         }
 
         /// <summary>

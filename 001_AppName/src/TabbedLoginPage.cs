@@ -13,6 +13,16 @@ namespace AppName
 
     public partial class TabbedLoginPage : global::Xamarin.Forms.ContentPage
     {
+        public TabbedLoginPage()
+        {
+            InitializeComponent();
+        }
+
+        private async void OnCloseButtonClicked(object sender, EventArgs args)
+        {
+            await Navigation.PopModalAsync();
+        }
+
         /// <summary>
         /// The tab stylesheet is loaded before any GetStaticResource call, so its keys are found
         /// when the controls are styled.
@@ -115,7 +125,7 @@ namespace AppName
 
             var loginPasswordRow = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 14 };
             loginPasswordRow.Children.Add(CreateFieldIcon("\uE98D"));
-            var loginPasswordEntry = new Entry { VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.FillAndExpand };
+            var loginPasswordEntry = new Entry { IsPassword = true, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.FillAndExpand };
             loginPasswordEntry.SetBinding(Entry.PlaceholderProperty, Translate("StringPassword"));
             loginPasswordRow.Children.Add(loginPasswordEntry);
             loginFields.Children.Add(loginPasswordRow);
@@ -191,7 +201,7 @@ namespace AppName
 
             var signupPasswordRow = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 14 };
             signupPasswordRow.Children.Add(CreateFieldIcon("\uE98D"));
-            signupPasswordRow.Children.Add(new Entry { Placeholder = "Password", VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.FillAndExpand });
+            signupPasswordRow.Children.Add(new Entry { Placeholder = "Password", IsPassword = true, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.FillAndExpand });
             signupFields.Children.Add(signupPasswordRow);
 
             var phoneRow = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 14 };
