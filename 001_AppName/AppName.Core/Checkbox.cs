@@ -66,6 +66,9 @@ namespace AppName.Core
 		protected override void OnApplyTemplate()
 		{
 			base.OnApplyTemplate();
+			// The content moves into the template's presenter, which passes on no binding context.
+			if (Content != null)
+				SetInheritedBindingContext(Content, BindingContext);
 			ShowState();
 		}
 

@@ -63,7 +63,7 @@ namespace AppName
 
             var titleBackgroundStyle = new Style(typeof(Grid));
             titleBackgroundStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = StaticResource("PseudoTableSectionTitleBackgroundColor") });
-            titleBackgroundStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(10, 0) });
+            titleBackgroundStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(10, 0) });
             resources.Add("PseudoTableSectionTitleBackgroundStyle", titleBackgroundStyle);
 
             var textStyle = new Style(typeof(Label));
@@ -82,7 +82,7 @@ namespace AppName
             resources.Add("PseudoTableSectionSwitchStyle", switchStyle);
 
             var groupStyle = new Style(typeof(StackLayout));
-            groupStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(10, 0) });
+            groupStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(10, 0) });
             groupStyle.Setters.Add(new Setter { Property = StackLayout.OrientationProperty, Value = StackOrientation.Horizontal });
             resources.Add("PseudoTableSectionGroupStyle", groupStyle);
 

@@ -6,10 +6,5 @@ namespace AppName
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomSettingsPage : ContentPage
     {
-        public CustomSettingsPage()
-        {
-            // Builds the XAML-defined controls; named elements stay null until this runs.
-            InitializeComponent();
-        }
     }
 }

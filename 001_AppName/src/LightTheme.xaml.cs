@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AppName
 {
-    [XamlFilePath("Themes\\LightTheme.xaml")]
     public partial class LightTheme : ResourceDictionary
     {
         public LightTheme()

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AppName
 {
-    [XamlFilePath("Views\\Theme\\RichAboutPage.xaml")]
     public partial class RichAboutPage : ContentPage
     {
         public RichAboutPage()

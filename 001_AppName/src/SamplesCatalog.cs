@@ -18,6 +18,13 @@ namespace AppName
         {
             if (Samples.Count > 0)
                 return;
+
+            InNavigation(Resx.AppResources.PageTitleSettings, "\ue8b8", () => new SettingsPage());
+            InNavigation(Resx.AppResources.PageTitleCustomSettings, "\ue429", () => new CustomSettingsPage());
+            InNavigation(Resx.AppResources.PageTitleProfile, "\ue7fd", () => new ProfilePage());
+            InNavigation(Resx.AppResources.PageTitleAbout, "\ue88e", () => new GenericAboutPage());
+            InNavigation("Rich About Page", "\ue88f", () => new RichAboutPage());
+            InNavigation("Theme Overview Page", "\ue40a", () => new ThemeOverviewPage());
         }
 
         /// <summary>

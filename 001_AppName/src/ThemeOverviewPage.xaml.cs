@@ -6,6 +6,13 @@ namespace AppName
 {
     public partial class ThemeOverviewPage : ContentPage
     {
+		public ThemeOverviewPage ()
+		{
+			__InitComponentRuntime ();
+			BindableLayout.SetItemTemplate (this.FindByName<StackLayout> ("UncheckedItems"), new DataTemplate (CreateUncheckedItemTemplate));
+			BindableLayout.SetItemTemplate (this.FindByName<StackLayout> ("CheckedItems"), new DataTemplate (CreateCheckedItemTemplate));
+		}
+
 		void __InitComponentRuntime ()
 		{
 			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(global::AppName.ThemeOverviewPage));
@@ -38,8 +45,5 @@ namespace AppName
 			checkbox.Content = label;
 			return checkbox;
 		}
-
-        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.Picker CalendarPicker;
     }
 }

@@ -79,7 +79,7 @@ namespace FormsHost {
 		public string GetMD5Hash(string input) => string.Concat(MD5.HashData(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
 		public Color GetNamedColor(string name) => Color.Default;
 		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken token) => new HttpClient().GetStreamAsync(uri, token);
-		public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+		public IIsolatedStorageFile GetUserStoreForApplication() => new StubStore();
 		public void OpenUriAction(Uri uri) => throw new NotSupportedException();
 		public void QuitApplication() => throw new NotSupportedException();
 
@@ -100,6 +100,18 @@ namespace FormsHost {
 			var text = (view as Label)?.Text ?? (view as Button)?.Text ?? (view as InputView)?.Text ?? "";
 			return new SizeRequest(new Size(Math.Min(widthConstraint, text.Length * 8), 20));
 		}
+	}
+
+	// The app's private storage (UriImageSource keeps downloaded images there), a folder under the temp folder.
+	sealed class StubStore : IIsolatedStorageFile {
+		static readonly string Root = Path.Combine(Path.GetTempPath(), "formshost-store");
+		static string P(string path) => Path.Combine(Root, path);
+		public Task CreateDirectoryAsync(string path) { Directory.CreateDirectory(P(path)); return Task.CompletedTask; }
+		public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(P(path)));
+		public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(P(path)));
+		public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(P(path))));
+		public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+		public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(P(path), mode, access, share));
 	}
 
 	sealed class StubDeviceInfo : DeviceInfo {
