@@ -11,6 +11,7 @@ namespace AppName
 		public CustomActionSheet()
 		{
 			InitializeComponent();
+			BindingContext = SampleData.Load<CustomActionSheetViewModel>(GetType().Name + ".xaml");
 		}
 
 		void OnClose(object sender, EventArgs e)

@@ -91,6 +91,10 @@ namespace AppName {
             Add("DialogDeleteOutlineButtonStyle", CreateDialogButtonStyle("DeleteOutlineButtonStyle"));
         }
 
+        private void __InitComponentRuntime() {
+            Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(DialogsResources));
+        }
+
         private Style CreateDialogButtonStyle(string basedOnKey) {
             var style = new Style(typeof(Button)) { BasedOn = (Style)GetStaticResource(basedOnKey) };
             style.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = new Xamarin.Forms.Internals.DynamicResource("DialogsButtonHeightRequest") });

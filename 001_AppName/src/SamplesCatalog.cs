@@ -25,6 +25,11 @@ namespace AppName
             InNavigation(Resx.AppResources.PageTitleAbout, "\ue88e", () => new GenericAboutPage());
             InNavigation("Rich About Page", "\ue88f", () => new RichAboutPage());
             InNavigation("Theme Overview Page", "\ue40a", () => new ThemeOverviewPage());
+            Popup("Simple Dialog", "\ue0c9", () => new SimpleDialog());
+            Popup("Simple Dialog No Title", "\ue0ca", () => new SimpleDialogNoTitle());
+            Popup("Simple Dialog No Title Inverse", "\ue0cb", () => new SimpleDialogNoTitleInverse());
+            Popup("Irregular Dialog", "\ue838", () => new IrregularDialog());
+            Popup("Custom Action Sheet", "\ue5d4", () => new CustomActionSheet());
         }
 
         /// <summary>
