@@ -45,6 +45,17 @@ namespace AppName
             Modal(Resx.AppResources.PageTitlePasswordRecovery, "\ue897", () => new PasswordRecoveryPage());
             InNavigation(Resx.AppResources.PageTitleEmployeeForm, "\ue873", () => new EmployeeFormPage());
             InNavigation(Resx.AppResources.PageTitleOrganizationForm, "\ue873", () => new OrganizationFormPage());
+            InNavigation(Resx.AppResources.PageTitleSettings, "\ue8b8", () => new SettingsPage());
+            InNavigation(Resx.AppResources.PageTitleCustomSettings, "\ue429", () => new CustomSettingsPage());
+            InNavigation(Resx.AppResources.PageTitleProfile, "\ue7fd", () => new ProfilePage());
+            InNavigation(Resx.AppResources.PageTitleAbout, "\ue88e", () => new GenericAboutPage());
+            InNavigation("Rich About Page", "\ue88f", () => new RichAboutPage());
+            InNavigation("Theme Overview Page", "\ue40a", () => new ThemeOverviewPage());
+            Popup("Simple Dialog", "\ue0c9", () => new SimpleDialog());
+            Popup("Simple Dialog No Title", "\ue0ca", () => new SimpleDialogNoTitle());
+            Popup("Simple Dialog No Title Inverse", "\ue0cb", () => new SimpleDialogNoTitleInverse());
+            Popup("Irregular Dialog", "\ue838", () => new IrregularDialog());
+            Popup("Custom Action Sheet", "\ue5d4", () => new CustomActionSheet());
         }
 
         /// <summary>
