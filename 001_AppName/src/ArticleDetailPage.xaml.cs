@@ -24,7 +24,7 @@ namespace AppName
 
             var comment = new ArticleCommentItemTemplate ();
             // Only left and right safe-area insets pad the row.
-            comment.SetValue (Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
+            comment.SetValue (AppName.Core.Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
             cell.View = comment;
 
             return cell;

@@ -65,7 +65,7 @@ namespace AppName
                 VerticalOptions = LayoutOptions.End
             };
             Grid.SetRow(headerGrid, 0);
-            headerGrid.SetValue(Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
+            headerGrid.SetValue(AppName.Core.Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
             headerGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
             headerGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
             headerGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
@@ -156,7 +156,7 @@ namespace AppName
             // Article content
             var contentLayout = new StackLayout { Spacing = 20d, Padding = new Thickness(20d) };
             Grid.SetRow(contentLayout, 1);
-            contentLayout.SetValue(Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
+            contentLayout.SetValue(AppName.Core.Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
 
             var bodyLabel = new Label();
             bodyLabel.SetBinding(Label.TextProperty, "Article.Body");
@@ -183,7 +183,7 @@ namespace AppName
             cardsGrid.SetValue(GridView.ColumnCountProperty, 3);
             cardsGrid.SetValue(Grid.ColumnSpacingProperty, 10d);
             cardsGrid.SetValue(Grid.RowSpacingProperty, 0d);
-            cardsGrid.SetValue(Layout.PaddingProperty, new Thickness(0d));
+            cardsGrid.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0d));
             cardsGrid.VerticalOptions = LayoutOptions.FillAndExpand;
             cardsGrid.SetBinding(GridView.ItemsSourceProperty, "Cards");
             cardsGrid.SetValue(GridView.ItemTemplateProperty, new DataTemplate(new CardItemTemplate { root = this }.LoadDataTemplate));
@@ -279,7 +279,7 @@ namespace AppName
             adminTag.SetDynamicResource(Tag.TextColorProperty, "OverImageTextColor");
             adminTag.SetDynamicResource(BackgroundColorProperty, "ComplementColor");
             adminTag.Margin = new Thickness(20d, 0d);
-            adminTag.SetValue(Layout.PaddingProperty, new Thickness(15d, 1d));
+            adminTag.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15d, 1d));
             adminTag.SetValue(Tag.CornerRadiusProperty, 7d);
             adminTag.HeightRequest = 14d;
             adminTag.SetValue(Tag.FontSizeProperty, 10d);
@@ -343,7 +343,9 @@ namespace AppName
 
         private static T GetStaticResource<T>(string key)
         {
-            return (T)Application.Current.Resources[key];
+            // The indexer misses keys of the dictionaries merged by Source; the lookup finds them.
+            Application.Current.Resources.TryGetValue(key, out var value);
+            return (T)value;
         }
     }
 }

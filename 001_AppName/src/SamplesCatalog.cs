@@ -18,6 +18,15 @@ namespace AppName
         {
             if (Samples.Count > 0)
                 return;
+
+            InNavigation(Resx.AppResources.PageTitleArticlesList, "\ue8ef", () => new ArticlesListPage());
+            InNavigation(Resx.AppResources.PageTitleArticlesListVariant, "\ue8f0", () => new ArticlesListVariantPage());
+            InNavigation(Resx.AppResources.PageTitleArticlesFeed, "\ue0e5", () => new ArticlesFeedPage());
+            InNavigation(Resx.AppResources.PageTitleArticlesClassicView, "\ue8f2", () => new ArticlesClassicViewPage());
+            InNavigation(Resx.AppResources.PageTitleArticlesColumns, "\ue8ec", () => new ArticlesColumnsPage());
+            InNavigation(Resx.AppResources.PageTitleArticlesBrowser, "\ue8f1", () => new ArticlesBrowserPage());
+            InNavigation(Resx.AppResources.PageTitleCurvedHeaderArticle, "\ue873", () => new CurvedHeaderArticlePage());
+            InNavigation(Resx.AppResources.PageTitleParallaxHeaderArticle, "\ue3f4", () => new ParallaxHeaderArticlePage());
         }
 
         /// <summary>
