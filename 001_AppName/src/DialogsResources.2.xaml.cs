@@ -91,13 +91,7 @@ namespace AppName {
             Add("DialogDeleteOutlineButtonStyle", CreateDialogButtonStyle("DeleteOutlineButtonStyle"));
         }
 
-<<<<<<< HEAD
         private void __InitComponentRuntime() => Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(DialogsResources));
-=======
-        private void __InitComponentRuntime() {
-            Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(DialogsResources));
-        }
->>>>>>> area-settingsdialogs
 
         private Style CreateDialogButtonStyle(string basedOnKey) {
             var style = new Style(typeof(Button)) { BasedOn = (Style)GetStaticResource(basedOnKey) };

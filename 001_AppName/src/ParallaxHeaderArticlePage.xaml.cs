@@ -343,9 +343,7 @@ namespace AppName
 
         private static T GetStaticResource<T>(string key)
         {
-            // The indexer misses keys of the dictionaries merged by Source; the lookup finds them.
-            Application.Current.Resources.TryGetValue(key, out var value);
-            return (T)value;
+            return (T)Application.Current.Resources[key];
         }
     }
 }

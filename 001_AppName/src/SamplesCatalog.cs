@@ -32,7 +32,6 @@ namespace AppName
             InNavigation(Resx.AppResources.PageTitleChatTimeline, "\ue922", () => new ChatTimelinePage());
             InNavigation(Resx.AppResources.PageTitleDocumentTimeline, "\ue873", () => new DocumentTimelinePage());
             Popup("Notification Popup", "\ue7f4", () => new NotificationPopup { Message = "Your changes have been saved." });
-
             InNavigation(Resx.AppResources.PageTitleTabControlAndroidSample, "\ue8d8", () => new TabControlAndroidSamplePage());
             InNavigation(Resx.AppResources.PageTitleTabControlBottomPlacementSample, "\ue8d8", () => new TabControlBottomPlacementSamplePage());
             InNavigation(Resx.AppResources.PageTitleTabControliOSSample, "\ue8d8", () => new TabControliOSSamplePage());
@@ -85,10 +84,7 @@ namespace AppName
             Add(name, icon, (nav, openAsRoot) =>
             {
                 if (Application.Current.MainPage is MasterDetailPage shell && shell.Detail is NavigationPage detail)
-                {
-                    shell.IsPresented = false;
                     return detail.PushAsync(create());
-                }
                 openAsRoot(new NavigationPage(create()));
                 return Task.CompletedTask;
             });
@@ -99,7 +95,20 @@ namespace AppName
         static void Popup(string name, string icon, Func<PopupPage> create) =>
             Add(name, icon, (nav, openAsRoot) => PopupNavigation.Instance.PushAsync(create()));
 
+        /// <summary>
+        /// Choosing a sample closes the side menu, whichever way the sample opens.
+        /// </summary>
         static void Add(string name, string icon, Func<INavigation, Action<Page>, Task> open) =>
-            Samples.Add(new MainMenuEntry { Name = name, Icon = icon, Open = open });
+            Samples.Add(new MainMenuEntry
+            {
+                Name = name,
+                Icon = icon,
+                Open = (nav, openAsRoot) =>
+                {
+                    if (Application.Current.MainPage is MasterDetailPage shell)
+                        shell.IsPresented = false;
+                    return open(nav, openAsRoot);
+                }
+            });
     }
 }

@@ -52,14 +52,14 @@ namespace AppName.Tests
         [InlineData("Full Background Signup Page", "Register with Google")]
         [InlineData("Sign up", "Use your credentials to log in")]
         [InlineData("Tabbed Login Page", "Remember me?")]
-        public void LoginFormHidesThePasswordAndClosesBackToTheMenu(string name, string text)
+        public void LoginFormHidesThePasswordAndClosesBackToTheHome(string name, string text)
         {
             OpenFromMenu(name);
             WaitForText(text);
             StubPlatform.Type(Descendants(Current).OfType<Entry>().First(e => e.Placeholder == "Password"), "secret");
             Assert.Contains("] ••••••", Screen);
             Tap("✕");
-            WaitFor<MainMenuPage>();
+            WaitFor<GalmeniaViews.HomePage>();
             Assert.Empty(app.MainPage.Navigation.ModalStack);
         }
 
