@@ -18,6 +18,15 @@ namespace AppName
         {
             if (Samples.Count > 0)
                 return;
+
+            InNavigation(Resx.AppResources.PageTitleDashboardCards, "\ue871", () => new DashboardCardsPage());
+            InNavigation(Resx.AppResources.PageTitleDashboardMultipleTiles, "\ue8f0", () => new DashboardMultipleTilesPage());
+            InNavigation(Resx.AppResources.PageTitleFlatDashboard, "\ue871", () => new FlatDashboardPage());
+            InNavigation(Resx.AppResources.PageTitleIconsDashboard, "\ue871", () => new IconsDashboardPage());
+            InNavigation(Resx.AppResources.PageTitleImagesDashboard, "\ue871", () => new ImagesDashboardPage());
+            Modal("Performance Dashboard Navigation Page", "\ue6e1", () => new PerformanceDashboardNavigationPage(new PerformanceDashboardPage()));
+            InNavigation(Resx.AppResources.PageTitleTaskBrowser, "\ue8f9", () => new TaskBrowserPage());
+            InNavigation(Resx.AppResources.PageTitleTaskOverview, "\ue8f9", () => new TaskOverviewPage());
         }
 
         /// <summary>

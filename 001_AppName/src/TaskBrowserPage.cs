@@ -1,9 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using AppName.Core;
-using AppName.ViewsTemplates;
 using FFImageLoading.Forms;
-using AppName.ViewsTemplates.Projects;
 
 namespace AppName
 {

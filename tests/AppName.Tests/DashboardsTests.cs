@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using FormsHost;
+using Xamarin.Forms;
+using Xunit;
+
+namespace AppName.Tests
+{
+    public class DashboardsTests : AppSession
+    {
+        public DashboardsTests(ApiFixture api) : base(api) { }
+
+        static IEnumerable<T> All<T>(Element e) =>
+            ((IElementController)e).LogicalChildren.SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
+
+        [Fact]
+        public void DashboardCardsShowTheirCards()
+        {
+            OpenFromMenu("Dashboard cards");
+            WaitFor<DashboardCardsPage>();
+            Assert.Contains("Sales\nOrders and revenue of the week\n", Screen);
+            Assert.Equal(4, All<DashboardCardItemTemplate>(Current).Count());
+        }
+
+        [Fact]
+        public void MultipleTilesShowNotificationsApartFromTiles()
+        {
+            OpenFromMenu("Dashboard multiple tiles");
+            WaitFor<DashboardMultipleTilesPage>();
+            Assert.Equal(new[] { "Mail", "Calendar" }, All<DashboardAppNotificationItemTemplate>(Current).Select(t => ((NavigationItem)t.BindingContext).Name));
+            Assert.Equal(4, All<DashboardVariantItemTemplate>(Current).Count());
+            WaitForText("Meeting at 10:30");
+        }
+
+        [Fact]
+        public void FlatDashboardShowsColouredTilesWithoutImages()
+        {
+            OpenFromMenu("Flat dashboard");
+            WaitForText("Articles");
+            var tile = All<DashboardItemTemplate>(WaitFor<FlatDashboardPage>()).First();
+            Assert.True(All<BoxView>(tile).First().IsVisible);
+            Assert.False(All<Image>(tile).Single().IsVisible);
+        }
+
+        [Fact]
+        public void IconsDashboardShowsIconsOnColouredCircles()
+        {
+            OpenFromMenu("Icons dashboard");
+            WaitForText("Contacts");
+            var boxes = All<BoxView>(All<DashboardItemTemplate>(WaitFor<IconsDashboardPage>()).First()).ToList();
+            Assert.False(boxes[0].IsVisible);
+            Assert.True(boxes[1].IsVisible);
+            Assert.Equal(Color.FromHex("#5F7DD4"), boxes[1].BackgroundColor);
+        }
+
+        [Fact]
+        public void ImagesDashboardShowsImageTiles()
+        {
+            OpenFromMenu("Images dashboard");
+            WaitForText("Nature");
+            var image = All<Image>(WaitFor<ImagesDashboardPage>()).First();
+            Assert.True(image.IsVisible);
+            Assert.Equal("dashboard_travel.jpg", ((FileImageSource)image.Source).File);
+        }
+
+        [Fact]
+        public void PerformanceDashboardShowsThePickedPeriodsScorecardsAndCloses()
+        {
+            OpenFromMenu("Performance Dashboard Navigation Page");
+            var page = WaitFor<PerformanceDashboardPage>();
+            Assert.Contains("This week\n", Screen);
+            Assert.Contains("26\nOpened", Screen);
+            All<Picker>(page).Single().SelectedIndex = 1;
+            WaitForText("112\nOpened");
+            Assert.Contains("This month\n", Screen);
+            var modal = app.MainPage.Navigation.ModalStack.Single();
+            Assert.True(StubPlatform.Tap(modal.ToolbarItems.Single()));
+            Assert.True(StubPlatform.RunUntil(() => app.MainPage.Navigation.ModalStack.Count == 0, Wait));
+        }
+
+        [Fact]
+        public void TaskBrowserTabsSwitchBetweenWorkspacesAndProjects()
+        {
+            OpenFromMenu("Task browser");
+            WaitFor<TaskBrowserPage>();
+            WaitForText("8 tasks remaining");
+            Assert.DoesNotContain("Mobile app", Screen);
+            Tap("Projects");
+            WaitForText("Mobile app");
+            Assert.DoesNotContain("Design", Screen);
+            Tap("Workspaces");
+            WaitForText("Design");
+        }
+
+        [Fact]
+        public void TaskOverviewShowsSummariesAndPeopleWithTheirChangeColoured()
+        {
+            OpenFromMenu("Task overview");
+            WaitFor<TaskOverviewPage>();
+            Assert.Contains("Urgent\n8\nMaintenance\n14\nClosed\n32", Screen);
+            Assert.Contains("[row 2] Ben Clark | DEVELOPMENT | -8%", Screen);
+            var rows = ((ITemplatedItemsView<Cell>)All<ListView>(Current).Single()).TemplatedItems;
+            var pills = rows.Select(c => All<Button>(((ViewCell)c).View).Single());
+            Application.Current.Resources.TryGetValue("OkColor", out var ok);
+            Application.Current.Resources.TryGetValue("ErrorColor", out var error);
+            Assert.Equal(new[] { ok, error, ok, error }, pills.Select(b => (object)b.TextColor));
+        }
+    }
+}
