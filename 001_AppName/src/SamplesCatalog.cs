@@ -27,6 +27,21 @@ namespace AppName
             Modal("Performance Dashboard Navigation Page", "\ue6e1", () => new PerformanceDashboardNavigationPage(new PerformanceDashboardPage()));
             InNavigation(Resx.AppResources.PageTitleTaskBrowser, "\ue8f9", () => new TaskBrowserPage());
             InNavigation(Resx.AppResources.PageTitleTaskOverview, "\ue8f9", () => new TaskOverviewPage());
+
+            InNavigation(Resx.AppResources.PageTitleNavigationCardsList, "\ue896", () => new NavigationCardsListPage());
+            InNavigation("Navigation Cards Description List Page", "\ue896", () => new NavigationCardsDescriptionListPage());
+            InNavigation(Resx.AppResources.PageTitleNavigationFlatList, "\ue896", () => new NavigationFlatListPage());
+            InNavigation(Resx.AppResources.PageTitleNavigationListWithIcons, "\ue896", () => new NavigationListWithIconsPage());
+            InNavigation(Resx.AppResources.PageTitleNavigationListWithImages, "\ue896", () => new NavigationListWithImagesPage());
+            Modal("Walkthrough Page", "\ue8e5", () => new WalkthroughPage());
+            Modal("Walkthrough Flat Page", "\ue8e5", () => new WalkthroughFlatPage());
+            Modal("Walkthrough Illustration Page", "\ue8e5", () => new WalkthroughIllustrationPage());
+            Modal("Walkthrough Image Page", "\ue8e5", () => new WalkthroughImagePage());
+            Modal("Walkthrough Minimal Page", "\ue8e5", () => new WalkthroughMinimalPage());
+            Modal(Resx.AppResources.PageTitleWelcome, "\ue88e", () => new NavigationPage(new WelcomePage()));
+            InNavigation(Resx.AppResources.PageTitleWelcomeStarter, "\ue88e", () => new WelcomeStarterPage());
+            Pushed(Resx.AppResources.PageTitleEmptyState, "\ue14c", () => new EmptyStatePage());
+            InNavigation("Responsive Helpers Page", "\ue1b1", () => new ResponsiveHelpersPage());
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using Xamanimation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace AppName {
-    [XamlFilePath("Views\\Onboarding\\Templates\\WalkthroughStepItemTemplate.xaml")]
     public partial class WalkthroughStepItemTemplate : WalkthroughBaseStepItemTemplate {
         public WalkthroughStepItemTemplate() {
             // Builds the XAML, including the elements the reset and fade-in storyboards target.

@@ -79,7 +79,7 @@ namespace FormsHost {
 		public string GetMD5Hash(string input) => string.Concat(MD5.HashData(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
 		public Color GetNamedColor(string name) => Color.Default;
 		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken token) => new HttpClient().GetStreamAsync(uri, token);
-		public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+		public IIsolatedStorageFile GetUserStoreForApplication() => new StubStore();
 		public void OpenUriAction(Uri uri) => throw new NotSupportedException();
 		public void QuitApplication() => throw new NotSupportedException();
 
@@ -100,6 +100,17 @@ namespace FormsHost {
 			var text = (view as Label)?.Text ?? (view as Button)?.Text ?? (view as InputView)?.Text ?? "";
 			return new SizeRequest(new Size(Math.Min(widthConstraint, text.Length * 8), 20));
 		}
+	}
+
+	// The app's private files (UriImageSource keeps its image cache there), in a folder of the temp directory.
+	sealed class StubStore : IIsolatedStorageFile {
+		static string Full(string path) => Path.Combine(Path.GetTempPath(), "formshost-store", path);
+		public Task CreateDirectoryAsync(string path) { Directory.CreateDirectory(Full(path)); return Task.CompletedTask; }
+		public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+		public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+		public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+		public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+		public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
 	}
 
 	sealed class StubDeviceInfo : DeviceInfo {
