@@ -12,14 +12,11 @@ namespace AppName.Tests
         // The template each list row was drawn with, beside the side its item comes from.
         static (bool inbound, string template)[] Rows(Page page)
         {
-            var list = (ListView)Descendants(page).First(e => e is ListView);
+            var list = (ListView)page.Descendants().First(e => e is ListView);
             return ((ITemplatedItemsView<Cell>)list).TemplatedItems
                 .Select(c => ((bool)c.BindingContext.GetType().GetProperty("IsInbound").GetValue(c.BindingContext), ((ViewCell)c).View.GetType().Name))
                 .ToArray();
         }
-
-        static System.Collections.Generic.IEnumerable<Element> Descendants(Element e) =>
-            ((IElementController)e).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         [Fact]
         public void ChatMessagesShowInboundOnTheLeftAndOutboundOnTheRight()

@@ -10,16 +10,13 @@ namespace AppName.Tests
     {
         public DashboardsTests(ApiFixture api) : base(api) { }
 
-        static IEnumerable<T> All<T>(Element e) =>
-            ((IElementController)e).LogicalChildren.SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
-
         [Fact]
         public void DashboardCardsShowTheirCards()
         {
             OpenFromMenu("Dashboard cards");
             WaitFor<DashboardCardsPage>();
             Assert.Contains("Sales\nOrders and revenue of the week\n", Screen);
-            Assert.Equal(4, All<DashboardCardItemTemplate>(Current).Count());
+            Assert.Equal(4, Current.Descendants().OfType<DashboardCardItemTemplate>().Count());
         }
 
         [Fact]
@@ -27,8 +24,8 @@ namespace AppName.Tests
         {
             OpenFromMenu("Dashboard multiple tiles");
             WaitFor<DashboardMultipleTilesPage>();
-            Assert.Equal(new[] { "Mail", "Calendar" }, All<DashboardAppNotificationItemTemplate>(Current).Select(t => ((NavigationItem)t.BindingContext).Name));
-            Assert.Equal(4, All<DashboardVariantItemTemplate>(Current).Count());
+            Assert.Equal(new[] { "Mail", "Calendar" }, Current.Descendants().OfType<DashboardAppNotificationItemTemplate>().Select(t => ((NavigationItem)t.BindingContext).Name));
+            Assert.Equal(4, Current.Descendants().OfType<DashboardVariantItemTemplate>().Count());
             WaitForText("Meeting at 10:30");
         }
 
@@ -37,9 +34,9 @@ namespace AppName.Tests
         {
             OpenFromMenu("Flat dashboard");
             WaitForText("Articles");
-            var tile = All<DashboardItemTemplate>(WaitFor<FlatDashboardPage>()).First();
-            Assert.True(All<BoxView>(tile).First().IsVisible);
-            Assert.False(All<Image>(tile).Single().IsVisible);
+            var tile = WaitFor<FlatDashboardPage>().Descendants().OfType<DashboardItemTemplate>().First();
+            Assert.True(tile.Descendants().OfType<BoxView>().First().IsVisible);
+            Assert.False(tile.Descendants().OfType<Image>().Single().IsVisible);
         }
 
         [Fact]
@@ -47,7 +44,7 @@ namespace AppName.Tests
         {
             OpenFromMenu("Icons dashboard");
             WaitForText("Contacts");
-            var boxes = All<BoxView>(All<DashboardItemTemplate>(WaitFor<IconsDashboardPage>()).First()).ToList();
+            var boxes = WaitFor<IconsDashboardPage>().Descendants().OfType<DashboardItemTemplate>().First().Descendants().OfType<BoxView>().ToList();
             Assert.False(boxes[0].IsVisible);
             Assert.True(boxes[1].IsVisible);
             Assert.Equal(Color.FromHex("#5F7DD4"), boxes[1].BackgroundColor);
@@ -58,7 +55,7 @@ namespace AppName.Tests
         {
             OpenFromMenu("Images dashboard");
             WaitForText("Nature");
-            var image = All<Image>(WaitFor<ImagesDashboardPage>()).First();
+            var image = WaitFor<ImagesDashboardPage>().Descendants().OfType<Image>().First();
             Assert.True(image.IsVisible);
             Assert.Equal("dashboard_travel.jpg", ((FileImageSource)image.Source).File);
         }
@@ -70,7 +67,7 @@ namespace AppName.Tests
             var page = WaitFor<PerformanceDashboardPage>();
             Assert.Contains("This week\n", Screen);
             Assert.Contains("26\nOpened", Screen);
-            All<Picker>(page).Single().SelectedIndex = 1;
+            page.Descendants().OfType<Picker>().Single().SelectedIndex = 1;
             WaitForText("112\nOpened");
             Assert.Contains("This month\n", Screen);
             var modal = app.MainPage.Navigation.ModalStack.Single();
@@ -99,8 +96,8 @@ namespace AppName.Tests
             WaitFor<TaskOverviewPage>();
             Assert.Contains("Urgent\n8\nMaintenance\n14\nClosed\n32", Screen);
             Assert.Contains("[row 2] Ben Clark | DEVELOPMENT | -8%", Screen);
-            var rows = ((ITemplatedItemsView<Cell>)All<ListView>(Current).Single()).TemplatedItems;
-            var pills = rows.Select(c => All<Button>(((ViewCell)c).View).Single());
+            var rows = ((ITemplatedItemsView<Cell>)Current.Descendants().OfType<ListView>().Single()).TemplatedItems;
+            var pills = rows.Select(c => ((ViewCell)c).View.Descendants().OfType<Button>().Single());
             Application.Current.Resources.TryGetValue("OkColor", out var ok);
             Application.Current.Resources.TryGetValue("ErrorColor", out var error);
             Assert.Equal(new[] { ok, error, ok, error }, pills.Select(b => (object)b.TextColor));

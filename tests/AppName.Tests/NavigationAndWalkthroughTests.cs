@@ -10,9 +10,6 @@ namespace AppName.Tests
     {
         public NavigationAndWalkthroughTests(ApiFixture api) : base(api) { }
 
-        static IEnumerable<T> All<T>(Element e) =>
-            ((IElementController)e).LogicalChildren.SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
-
         // The modal is gone and the page it was opened over shows again.
         void WaitClosed()
         {

@@ -10,9 +10,6 @@ namespace AppName.Tests
     {
         public TabsAndFormsTests(ApiFixture api) : base(api) { }
 
-        static IEnumerable<Element> Descendants(Element e) =>
-            ((IElementController)e).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
         [Theory]
         [InlineData("Tab control Android sample")]
         [InlineData("Tab control bottom placement sample")]
@@ -56,7 +53,7 @@ namespace AppName.Tests
         {
             OpenFromMenu(name);
             WaitForText(text);
-            StubPlatform.Type(Descendants(Current).OfType<Entry>().First(e => e.Placeholder == "Password"), "secret");
+            StubPlatform.Type(Current.Descendants().OfType<Entry>().First(e => e.Placeholder == "Password"), "secret");
             Assert.Contains("] ••••••", Screen);
             Tap("✕");
             WaitFor<GalmeniaViews.HomePage>();
