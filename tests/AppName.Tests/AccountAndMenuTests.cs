@@ -39,7 +39,7 @@ namespace AppName.Tests
         public void ChangingThePasswordNeedsSixMatchingCharactersAndThenOnlyTheNewOneLogsIn()
         {
             LogIn("student2");
-            OpenMenuEntry("تغییر رمز");
+            ChooseFromMenu("تغییر رمز");
             Type("passwordEntry", "abc12");
             Type("txtPassword", "abc12");
             Tap("btnSend");
@@ -66,13 +66,6 @@ namespace AppName.Tests
             Tap("btnLogin");
             WaitForAlert("خطا");
             Assert.IsType<LoginPage>(Current);
-        }
-
-        void OpenMenuEntry(string name)
-        {
-            Shell.IsPresented = true;
-            var row = ((MainMenuViewModel)Shell.Master.BindingContext).MainMenuEntries.FindIndex(e => e.Name == name);
-            StubPlatform.TapRow(Current, row + 1);
         }
 
         /// <summary>
@@ -150,7 +143,7 @@ namespace AppName.Tests
             foreach (var sample in SamplesCatalog.Samples)
             {
                 var before = Current;
-                OpenMenuEntry(sample.Name);
+                ChooseFromMenu(sample.Name);
                 Assert.True(StubPlatform.RunUntil(() => Current != before, Wait), sample.Name);
                 while (PopupOrModalOpen())
                     if (Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count > 0)

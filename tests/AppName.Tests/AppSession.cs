@@ -93,14 +93,21 @@ namespace AppName.Tests
         protected Page OpenFromMenu(string name)
         {
             LogIn("student1");
-            var shell = (MasterDetailPage)app.MainPage;
-            shell.IsPresented = true;
-            var entries = ((MainMenuViewModel)shell.Master.BindingContext).MainMenuEntries;
-            var row = entries.FindIndex(e => e.Name == name);
-            Assert.True(row >= 0, "no menu entry " + name);
-            Assert.True(StubPlatform.TapRow(Current, row + 1));
+            ChooseFromMenu(name);
             StubPlatform.RunUntil(() => false, TimeSpan.FromMilliseconds(200));
             return Current;
+        }
+
+        /// <summary>
+        /// Opens the side menu of the running shell and taps the entry of that name.
+        /// </summary>
+        protected void ChooseFromMenu(string name)
+        {
+            var shell = (MasterDetailPage)app.MainPage;
+            shell.IsPresented = true;
+            var row = ((MainMenuViewModel)shell.Master.BindingContext).MainMenuEntries.FindIndex(e => e.Name == name);
+            Assert.True(row >= 0, "no menu entry " + name);
+            Assert.True(StubPlatform.TapRow(Current, row + 1));
         }
 
         protected GalmeniaViews.HomePage LogIn(string user, string password = "123456")

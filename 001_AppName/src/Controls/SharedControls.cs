@@ -129,18 +129,12 @@ namespace AppName
             var label = new Label { HorizontalTextAlignment = TextAlignment.Center };
             label.SetBinding(Label.TextProperty, new Binding(nameof(Text), source: this));
             label.SetBinding(Label.TextColorProperty, new Binding(nameof(TextColor), source: this));
-            label.SetBinding(IsVisibleProperty, new Binding(nameof(Text), source: this, converter: new HasTextConverter()));
+            label.SetBinding(IsVisibleProperty, new Binding(nameof(Text), source: this, converter: new AppName.Core.IsNotEmptyStringConverter()));
             Content = label;
         }
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
-
-        class HasTextConverter : IValueConverter
-        {
-            public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => !string.IsNullOrEmpty(value as string);
-            public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => throw new NotSupportedException();
-        }
     }
 
     /// <summary>

@@ -4,11 +4,11 @@ using Xamarin.Forms;
 
 namespace AppName.Converter
 {
-    public class InverterBooleanConverter : IValueConverter
+    /// <summary>
+    /// The name the download page gives the library's negation of a flag.
+    /// </summary>
+    public class InverterBooleanConverter : AppName.Core.NegateBooleanConverter
     {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
     }
 
     /// <summary>
