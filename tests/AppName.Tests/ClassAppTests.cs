@@ -88,6 +88,9 @@ namespace AppName.Tests
             return home;
         }
 
+        // The file is saved under the last part of its address, as the list names it.
+        static readonly string FirstFile = Uri.EscapeDataString("ریاضی جلسه 1.mp4");
+
         static string SavedFile(string name) => Path.Combine(SecureStorage.GetAsync("strPath").Result, name);
 
         [Fact]
@@ -99,7 +102,7 @@ namespace AppName.Tests
             var page = WaitFor<DownloadPageClass>(p => Screen.Contains("دانلود به پایان رسید!"));
             Assert.Equal(100, ((ViewModels.Download.DownloadViewModel)page.BindingContext).ProgressValue, 1);
             Assert.Equal(Xamarin.Essentials.PermissionStatus.Granted, Permissions.CheckStatusAsync<Permissions.StorageWrite>().Result);
-            Assert.True(File.Exists(SavedFile("math1-session1.mp4")));
+            Assert.True(File.Exists(SavedFile(FirstFile)));
 
             Tap("بازگشت");
             WaitFor<Offline_ClassesDownload>(p => Screen.Contains("| پخش | حذف"));
@@ -107,7 +110,9 @@ namespace AppName.Tests
             Tap("پخش");
             var movie = WaitFor<ShowOfflineMovie>();
             var player = (Core.VideoPlayer)movie.Content;
-            Assert.Equal(Path.Combine(FileSystem.CacheDirectory, "math1-session1.mp4"), player.Source);
+            Assert.Equal(Path.Combine(FileSystem.CacheDirectory, FirstFile), player.Source);
+            Assert.Equal("ریاضی جلسه 1", movie.Title);
+            Assert.Contains(" / ", Screen);
             Assert.Equal(1800000, new FileInfo(player.Source).Length);
             Assert.False(File.Exists(Path.Combine(FileSystem.CacheDirectory, "old.mp4")));
 
@@ -116,7 +121,7 @@ namespace AppName.Tests
             Tap("حذف");
             WaitFor<Offline_ClassesDownload>(p => !Screen.Contains("حذف"));
             Assert.Contains("آیا از حذف فایل اطمینان دارید؟", LastAlert());
-            Assert.False(File.Exists(SavedFile("math1-session1.mp4")));
+            Assert.False(File.Exists(SavedFile(FirstFile)));
         }
 
         [Fact]
@@ -127,7 +132,7 @@ namespace AppName.Tests
             WaitFor<DownloadPageClass>(p => Screen.Contains("دانلود به پایان رسید!"));
             Tap("بازگشت");
             WaitFor<Offline_ClassesDownload>(p => Screen.Contains("پخش"));
-            using (var file = File.OpenWrite(SavedFile("math1-session1.mp4")))
+            using (var file = File.OpenWrite(SavedFile(FirstFile)))
                 file.SetLength(100000);
             Tap("پخش");
             WaitForAlert("فایل دانلود شده، کامل نیست");

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -15,7 +16,8 @@ namespace AppName.GalmeniaViews
     {
         public ShowOfflineMovie(string filePath, string encryptPassword)
         {
-            Title = Path.GetFileNameWithoutExtension(filePath);
+            Title = Uri.UnescapeDataString(Path.GetFileNameWithoutExtension(filePath));
+            Resources = new VideoPlayerResources();
             var moviePath = Path.Combine(FileSystem.CacheDirectory, Path.GetFileName(filePath));
             using (var aes = Aes.Create())
             using (var input = File.OpenRead(filePath))

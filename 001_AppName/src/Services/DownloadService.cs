@@ -21,7 +21,7 @@ namespace AppName.ViewModels.Download
         public async Task DownloadFileAsync(string url, IProgress<double> progress, CancellationToken token)
         {
             var folder = await SecureStorage.GetAsync("strPath") ?? FileSystem.AppDataDirectory;
-            var path = Path.Combine(folder, Path.GetFileName(new Uri(url).LocalPath));
+            var path = Path.Combine(folder, Path.GetFileName(url));
             using (var client = new HttpClient())
             using (var response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, token))
             {
