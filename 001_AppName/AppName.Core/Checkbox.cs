@@ -66,10 +66,24 @@ namespace AppName.Core
 		protected override void OnApplyTemplate()
 		{
 			base.OnApplyTemplate();
-			// The content moves into the template's presenter, which passes on no binding context.
+			ShareBindingContext();
+			ShowState();
+		}
+
+		protected override void OnBindingContextChanged()
+		{
+			base.OnBindingContextChanged();
+			ShareBindingContext();
+		}
+
+		// Forms passes no binding context into the control template, nor into the content that moves
+		// into the template's presenter: both take the checkbox's.
+		void ShareBindingContext()
+		{
+			foreach (var child in ((IElementController)this).LogicalChildren)
+				SetInheritedBindingContext(child, BindingContext);
 			if (Content != null)
 				SetInheritedBindingContext(Content, BindingContext);
-			ShowState();
 		}
 
 		void ShowState()

@@ -37,7 +37,6 @@ namespace AppName.Core
 		public static readonly BindableProperty SelectionModeProperty = Bp.Create<Repeater, RepeaterSelectionMode>(nameof(SelectionMode), RepeaterSelectionMode.None, r => r.Rebuild());
 		public static readonly BindableProperty InitialSelectionProperty = Bp.Create<Repeater, RepeaterInitialSelection>(nameof(InitialSelection), RepeaterInitialSelection.None, r => r.Rebuild());
 		public static readonly BindableProperty SelectedItemProperty = Bp.Create<Repeater, object>(nameof(SelectedItem), null, r => r.Rebuild(), BindingMode.TwoWay);
-		public static readonly BindableProperty ColorTemplateProperty = Bp.Create<Repeater, View>(nameof(ColorTemplate));
 
 		readonly CollectionWatcher watcher;
 		readonly ScrollView scroll = new ScrollView();
@@ -62,9 +61,6 @@ namespace AppName.Core
 		public RepeaterSelectionMode SelectionMode { get => (RepeaterSelectionMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
 		public RepeaterInitialSelection InitialSelection { get => (RepeaterInitialSelection)GetValue(InitialSelectionProperty); set => SetValue(InitialSelectionProperty, value); }
 		public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
-
-		// Kept for a renderer; the items are made from ItemTemplate.
-		public View ColorTemplate { get => (View)GetValue(ColorTemplateProperty); set => SetValue(ColorTemplateProperty, value); }
 
 		void Rebuild()
 		{

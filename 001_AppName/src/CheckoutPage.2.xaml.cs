@@ -26,10 +26,10 @@ namespace AppName {
                 
                 var descriptionSpan = new global::Xamarin.Forms.Span();
                 descriptionSpan.SetDynamicResource(global::Xamarin.Forms.Span.StyleProperty, "DefaultSpanStyle");
-                // The two leading spaces separate cost from name. A numeric Description keeps up
-                // to two decimals, as the total does, e.g. 4.99 becomes "  (4.99)". Non-numeric
-                // text is bracketed unchanged.
-                descriptionSpan.SetBinding(global::Xamarin.Forms.Span.TextProperty, new global::Xamarin.Forms.Binding("Description", stringFormat: "  ({0:0.##})"));
+                // The two leading spaces separate cost from name. F0 shows a numeric Description
+                // as a whole number, e.g. 12.0 becomes "  (12)". Non-numeric text is bracketed
+                // unchanged.
+                descriptionSpan.SetBinding(global::Xamarin.Forms.Span.TextProperty, new global::Xamarin.Forms.Binding("Description", stringFormat: "  ({0:F0})"));
                 // This local value overrides any font size set by DefaultSpanStyle.
                 descriptionSpan.FontSize = 14D;
                 

@@ -27,7 +27,7 @@ namespace AppName
                 descriptionSpan.SetDynamicResource(Span.StyleProperty, "DefaultSpanStyle");
                 // Puts two spaces and brackets around the description, e.g. "Fast" shows as "
                 // (Fast)".
-                descriptionSpan.SetBinding(Span.TextProperty, "Description", stringFormat: "  ({0:0.##})");
+                descriptionSpan.SetBinding(Span.TextProperty, "Description", stringFormat: "  ({0:F0})");
                 descriptionSpan.FontSize = 14;
 
                 var label = new Label

@@ -25,10 +25,12 @@ namespace AppName
         public bool IsFavorite { get; set; }
         public FormattedString FormattedDescription { get; set; }
         public List<ProductColor> ColorsList { get; set; }
+        public string ProductDescription => Description;
     }
 
     /// <summary>
-    /// The product in one of its colours: the colour, the picture in it and the name it goes by.
+    /// The product in one of its colours: the colour, the picture in it and the name it goes by,
+    /// with the product it belongs to for the "show more" part.
     /// </summary>
     public class ProductColor
     {
@@ -36,6 +38,8 @@ namespace AppName
         public double Opacity { get; set; } = 1;
         public string Source { get; set; }
         public string ProductName { get; set; }
+        public FlowProductData Product { get; set; }
+        public string ProductShowMore => Resx.AppResources.ButtonMore;
     }
 
     public class ProductCategory
@@ -98,6 +102,7 @@ namespace AppName
         public ProductDetailViewModel(FlowProductData product, INavigation navigation)
         {
             Product = product;
+            product?.ColorsList?.ForEach(color => color.Product = product);
             GoBackCommand = new Command(async () => await navigation.PopAsync());
             AddToCartCommand = new Command<string>(toWishlist =>
             {

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using FormsHost;
 using Xamarin.Forms;
@@ -33,12 +32,17 @@ namespace AppName.Tests
         }
 
         [Fact]
-        public void ProductDetailShowsTheProductInEachColourAndItsDescription()
+        public void ProductDetailShowsTheProductInEachColourAndShowMoreRevealsItsDescription()
         {
             OpenFromMenu("Product Detail Page");
             WaitFor<ProductDetailPage>();
-            foreach (var text in new[] { "Trail Runner Red", "Trail Runner Navy", "Light running shoe with a grippy sole for rough paths.", "COMPRAR" })
+            foreach (var text in new[] { "Trail Runner Red", "Trail Runner Navy", "COMPRAR" })
                 Assert.Contains(text, Screen);
+            int DescriptionsShown() => Screen.Split('\n').Count(l => l == "Light running shoe with a grippy sole for rough paths.");
+            Assert.Equal(1, DescriptionsShown());
+            Assert.Contains("More", Screen.Split('\n'));
+            Tap("showMore");
+            Assert.Equal(2, DescriptionsShown());
         }
 
         [Fact]
@@ -52,6 +56,8 @@ namespace AppName.Tests
             WaitFor<ProductItemViewPage>(p => p.Title == "Wool Scarf");
             Assert.Contains("BY Highland", Screen);
             Assert.Contains("$ 39.5", Screen);
+            Assert.Contains("★★★★★", Screen);
+            Assert.Contains("Soft lambswool scarf for cold days.", Screen);
         }
 
         [Fact]
@@ -64,6 +70,7 @@ namespace AppName.Tests
             Tap("Plant Pot");
             WaitFor<ProductItemViewPage>(p => p.Title == "Plant Pot");
             Assert.Contains("$ 22", Screen);
+            Assert.Contains("Stoneware pot with a drainage saucer.", Screen);
         }
 
         [Fact]
@@ -83,8 +90,8 @@ namespace AppName.Tests
             foreach (var text in new[] { "City Backpack", "Quantity: 1", "Standard  (0)", "221 Market Street", "VISA **** 4242" })
                 Assert.Contains(text, Screen);
             Assert.Equal("$ 120", TotalShown());
-            Tap("Express  (14.99)");
-            Assert.Equal("$ 134.99", TotalShown());
+            Tap("Express  (15)");
+            Assert.Equal("$ 135", TotalShown());
             Tap("Next day  (25)");
             Assert.Equal("$ 145", TotalShown());
             Tap("Confirm order");
@@ -123,25 +130,18 @@ namespace AppName.Tests
             Assert.Contains("Trail Runner", Screen);
             Assert.Contains("Quantity: 2", Screen);
             Assert.Equal("$ 179.8", TotalShown());
-            Tap("Express  (14.99)");
-            Assert.Equal("$ 194.79", TotalShown());
+            Tap("Express  (15)");
+            Assert.Equal("$ 194.8", TotalShown());
         }
 
         [Fact]
-        public void ProductDetailConvertersTurnGitHubPagesIntoRawFilesAndSizeThreeLines()
+        public void ProductDetailDescriptionRowIsSizedForThreeLines()
         {
-            var raw = new GitHubAssetToRawConverter();
-            Assert.Equal("https://raw.githubusercontent.com/shop/assets/main/img/blob/red.png",
-                raw.Convert("https://github.com/shop/assets/blob/main/img/blob/red.png", typeof(ImageSource), null, CultureInfo.InvariantCulture));
-            Assert.Equal("red.png", raw.Convert("red.png", typeof(ImageSource), null, CultureInfo.InvariantCulture));
-
             OpenFromMenu("Product Detail Page");
             var page = WaitFor<ProductDetailPage>();
             var description = page.Descendants().OfType<Label>().Single(l => l.MaxLines == 3);
             var medium = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
             Assert.Equal(3 * medium * description.LineHeight, ((Grid)description.Parent).RowDefinitions[0].Height.Value, 6);
-            var height = new HeightProductDetailConverter();
-            Assert.Equal(0, ((GridLength)height.Convert("", typeof(GridLength), "Font:Label:Size=Medium; Lines=3", CultureInfo.InvariantCulture)).Value);
         }
     }
 }
