@@ -6,9 +6,9 @@ using Xamarin.Forms.Xaml;
 using AppName.Core;
 
 namespace AppName {
+  [XamlFilePath ("Views\\TasksFlow\\PerformanceDashboardNavigationPage.xaml")]
   public partial class PerformanceDashboardNavigationPage : NavigationPage {
     public PerformanceDashboardNavigationPage () {
-      InitializeComponent ();
     }
 
     public PerformanceDashboardNavigationPage (Page root) : base (root) {

@@ -129,7 +129,7 @@ namespace AppName.Tests
         {
             OpenFromMenu("Welcome");
             WaitFor<WelcomePage>();
-            Assert.Contains("Ready-made UIs for Xamarin", Screen);
+            Assert.Contains("کلاس آپ\nUI KIT\nSample screens for your app", Screen);
             Tap("Take the walkthrough");
             WaitFor<WalkthroughImagePage>();
             Tap("SKIP");
@@ -150,7 +150,7 @@ namespace AppName.Tests
         {
             OpenFromMenu("Welcome starter");
             WaitFor<WelcomeStarterPage>();
-            Assert.Contains("Welcome to Grial Starter\nA starting point for your app", Screen);
+            Assert.Contains("Welcome to کلاس آپ\nA starting point for your app", Screen);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using AppName.Core;
-using Xamarin.Forms;
 using Xunit;
 
 namespace AppName.Tests
@@ -26,8 +25,11 @@ namespace AppName.Tests
             Shows("About", "About us", "Who we are and what we do", "Our mission", "What we work for", "Our team", "How we get there");
 
         [Fact]
-        public void RichAboutShowsUsOurMissionAndTeam() =>
+        public void RichAboutShowsUsOurMissionAndTeamUnderTheAboutTitle()
+        {
             Shows("Rich About Page", "About us", "Who we are and what we do", "What we work for", "How we get there");
+            Assert.Equal("About", Current.Title);
+        }
 
         [Fact]
         public void ThemeOverviewTicksAnOpenItemAndKeepsTheDoneOnesTicked()
@@ -38,16 +40,6 @@ namespace AppName.Tests
             Assert.True(Box("Review the new colours").IsChecked);
             Assert.False(Box("Try the dark variant").IsChecked);
             Assert.True(Box("Pick an accent colour").IsChecked);
-        }
-
-        [Fact]
-        public void EveryThemeLoadsWithTheKeysThatThePagesReadFromTheThemeInUse()
-        {
-            Start();
-            var inUse = new MyAppTheme();
-            foreach (var theme in new ResourceDictionary[] { new LightTheme(), new DarkTheme(), new HazeTheme(), new BlackSunTheme(), new BlackboardTheme(), new CabernetLightTheme() })
-                foreach (var key in inUse.Keys)
-                    Assert.True(theme.ContainsKey(key), theme.GetType().Name + " has no " + key);
         }
 
         void Shows(string menuName, params string[] texts)

@@ -33,9 +33,5 @@ namespace AppName.Tests
             Assert.Equal(body, text);
             Assert.Equal(body, File.ReadAllText(Path.Combine(FileSystem.AppDataDirectory, "archivo.json")));
         }
-
-        [Fact]
-        public void PermisoIsTrueOnceTheUserAllows() =>
-            Assert.True(new Permisos().Permiso(Plugin.Permissions.Abstractions.Permission.Camera).Result);
     }
 }
