@@ -50,14 +50,19 @@ namespace AppName.Host
                                 Console.WriteLine("no entry " + typed[0]);
                             break;
                         case "tap":
-                            var target = StubPlatform.Find(page, arg);
-                            if (target != null)
-                                StubPlatform.Tap(target);
-                            else
-                                Console.WriteLine("nothing to tap: " + arg);
+                            Touch(StubPlatform.Find(page, arg), arg);
                             break;
                         case "row":
-                            StubPlatform.TapRow(page, int.Parse(arg));
+                            var row = arg.Split(' ', 2);
+                            if (row.Length > 1)
+                                Touch(StubPlatform.Find(page, row[1], int.Parse(row[0])), arg);
+                            else if (!StubPlatform.TapRow(page, int.Parse(arg)))
+                                Console.WriteLine("no row " + arg);
+                            break;
+                        case "pick":
+                            var picked = arg.Split(' ', 2);
+                            if (!(StubPlatform.Find(page, picked[0]) is Picker picker) || !StubPlatform.Pick(picker, picked.Length > 1 ? picked[1] : ""))
+                                Console.WriteLine("nothing to pick: " + arg);
                             break;
                         case "menu":
                             if (app.MainPage is MasterDetailPage shell)
@@ -70,7 +75,7 @@ namespace AppName.Host
                                 StubPlatform.Back(app);
                             break;
                         default:
-                            Console.WriteLine("commands: type <name> <text>, tap <text or name>, row <n>, menu, back, quit");
+                            Console.WriteLine("commands: type <name> <text>, tap <text or name>, row <n>, row <n> <text or name>, pick <name> <item>, menu, back, quit");
                             continue;
                     }
                     Print(app);
@@ -80,6 +85,17 @@ namespace AppName.Host
                     Console.WriteLine("[error] " + ex.Message);
                 }
             }
+        }
+
+        /// <summary>
+        /// Touches what was found, or says why nothing happened.
+        /// </summary>
+        static void Touch(Element target, string what)
+        {
+            if (target == null)
+                Console.WriteLine("nothing to tap: " + what);
+            else if (!StubPlatform.Tap(target))
+                Console.WriteLine("cannot tap: " + what);
         }
 
         /// <summary>
@@ -97,14 +113,17 @@ namespace AppName.Host
                 if (now != last) { last = now; still = DateTime.UtcNow; }
                 else if (DateTime.UtcNow - still > TimeSpan.FromMilliseconds(600)) break;
             }
-            foreach (var alert in StubPlatform.Alerts.Skip(shownAlerts))
-                Console.WriteLine("[alert] " + alert);
-            shownAlerts = StubPlatform.Alerts.Count;
+            lock (StubPlatform.Dialogs)
+            {
+                foreach (var dialog in StubPlatform.Dialogs.Skip(shownDialogs))
+                    Console.WriteLine(dialog);
+                shownDialogs = StubPlatform.Dialogs.Count;
+            }
             Console.WriteLine(last);
             Console.WriteLine("----");
         }
 
-        static int shownAlerts;
+        static int shownDialogs;
     }
 
     /// <summary>

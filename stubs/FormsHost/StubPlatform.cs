@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Switch = Xamarin.Forms.Switch;
 
 namespace FormsHost {
 	public static class StubPlatform {
@@ -24,6 +25,8 @@ namespace FormsHost {
 		internal static int MainThreadId = Thread.CurrentThread.ManagedThreadId;
 
 		public static readonly List<AlertArguments> Alerts = new List<AlertArguments>();
+		// Each alert, action sheet and prompt as the phone shows it: title, message and buttons.
+		public static readonly List<string> Dialogs = new List<string>();
 		public static Func<AlertArguments, bool> AlertAnswer = a => true;
 		public static Func<ActionSheetArguments, string> ActionSheetAnswer = a => a.Buttons?.FirstOrDefault() ?? a.Cancel;
 		public static Func<PromptArguments, string> PromptAnswer = a => a.InitialValue ?? "";
@@ -41,10 +44,22 @@ namespace FormsHost {
 			DependencyService.Register<IDeserializer, StubDeserializer>();
 			MessagingCenter.Subscribe<Page, AlertArguments>(s_subscriber, Page.AlertSignalName, (p, a) => {
 				lock (Alerts) Alerts.Add(a);
+				Show("alert", a.Title, a.Message, a.Accept, a.Cancel);
 				a.SetResult(AlertAnswer(a));
 			});
-			MessagingCenter.Subscribe<Page, ActionSheetArguments>(s_subscriber, Page.ActionSheetSignalName, (p, a) => a.SetResult(ActionSheetAnswer(a)));
-			MessagingCenter.Subscribe<Page, PromptArguments>(s_subscriber, Page.PromptSignalName, (p, a) => a.SetResult(PromptAnswer(a)));
+			MessagingCenter.Subscribe<Page, ActionSheetArguments>(s_subscriber, Page.ActionSheetSignalName, (p, a) => {
+				Show("action sheet", a.Title, null, (a.Buttons ?? new string[0]).Append(a.Destruction).Append(a.Cancel).ToArray());
+				a.SetResult(ActionSheetAnswer(a));
+			});
+			MessagingCenter.Subscribe<Page, PromptArguments>(s_subscriber, Page.PromptSignalName, (p, a) => {
+				Show("prompt", a.Title, a.Message, a.Accept, a.Cancel);
+				a.SetResult(PromptAnswer(a));
+			});
+		}
+
+		static void Show(string kind, string title, string message, params string[] buttons) {
+			var text = string.Join(": ", new[] { title, message }.Where(t => !string.IsNullOrEmpty(t))).Replace('\n', ' ');
+			lock (Dialogs) Dialogs.Add($"[{kind}] {text}" + string.Concat(buttons.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]")));
 		}
 
 		public static T Start<T>(T app, bool useDispatcherContext = true) where T : Application {
@@ -115,10 +130,12 @@ namespace FormsHost {
 		public static bool Tap(Element e) {
 			bool done = true;
 			switch (e) {
-				case VisualElement v when !v.IsEnabled: done = false; break;
+				case Element x when !Touchable(x): done = false; break;
 				case Button b: ((IButtonController)b).SendClicked(); break;
 				case ImageButton ib: ib.SendClicked(); break;
 				case MenuItem item: ((IMenuItemController)item).Activate(); break;
+				case Switch s: ((IElementController)s).SetValueFromRenderer(Switch.IsToggledProperty, !s.IsToggled); break;
+				case SwitchCell sc: ((IElementController)sc).SetValueFromRenderer(SwitchCell.OnProperty, !sc.On); break;
 				case Page p when p.Parent is TabbedPage tabs:
 					var old = tabs.CurrentPage;
 					tabs.CurrentPage = p;
@@ -134,11 +151,22 @@ namespace FormsHost {
 			return done;
 		}
 
-		public static Element Find(Page page, string nameOrText) {
-			var hits = Visit(page).Hits;
+		// What is on screen by x:Name or shown text; row n (from 1) looks inside that list row only.
+		public static Element Find(Page page, string nameOrText, int row = 0) {
+			var hits = Visit(page).Hits.Where(h => row == 0 || h.Row == row).ToList();
+			var named = NameScope.GetNameScope(page)?.FindByName(nameOrText) as Element;
 			return hits.FirstOrDefault(h => h.E.StyleId == nameOrText)?.E
-				?? NameScope.GetNameScope(page)?.FindByName(nameOrText) as Element
+				?? hits.FirstOrDefault(h => h.E == named)?.E
 				?? hits.FirstOrDefault(h => h.Text != null && h.Text == nameOrText)?.E;
+		}
+
+		// Chooses a picker's item by its shown text, as a user does in the picker's list.
+		public static bool Pick(Picker picker, string text) {
+			int i = picker.Items.IndexOf(text);
+			if (i < 0 || !Touchable(picker)) return false;
+			((IElementController)picker).SetValueFromRenderer(Picker.SelectedIndexProperty, i);
+			Pump();
+			return true;
 		}
 
 		public static bool TapRow(Page page, int n) {
@@ -233,18 +261,46 @@ namespace FormsHost {
 			foreach (var child in ((IElementController)e).LogicalChildren.ToList()) Realize(child);
 		}
 
-		static View TapTarget(Element e) {
-			for (; e != null && !(e is Page); e = e.Parent)
-				if (e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) return v;
-			return null;
+		// A finger reaches only what is shown and enabled, with every parent shown and enabled.
+		static bool Touchable(Element e) {
+			for (; e != null; e = e.Parent)
+				if (e is VisualElement v && (!v.IsVisible || !v.IsEnabled) || e is MenuItem m && !m.IsEnabled) return false;
+			return true;
 		}
+
+		// A toolbar item or a cell's action; one with an icon and no text goes by its image's file name.
+		static Hit Item(MenuItem m, string kind, int row) {
+			var text = string.IsNullOrEmpty(m.Text) ? ImageName(m.IconImageSource) : m.Text;
+			return new Hit { E = m, Line = $"[{kind}] {text}" + (m.IsEnabled ? "" : " (disabled)"), Text = text, Row = row };
+		}
+
+		// The file name of an image's source, as a user would name the picture.
+		static string ImageName(ImageSource source) =>
+			source is FileImageSource f ? f.File : source is UriImageSource u && u.Uri != null ? System.IO.Path.GetFileName(u.Uri.AbsolutePath) : null;
+
+		// The view whose tap a touch on e reaches: e or a parent, else what lies under an input-transparent view in its grid cell.
+		static View TapTarget(Element e) {
+			View under = null;
+			for (; e != null && !(e is Page); e = e.Parent) {
+				if (e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) return v;
+				if (under == null && e is View t && t.InputTransparent && t.Parent is Grid g)
+					under = ((IElementController)g).LogicalChildren.TakeWhile(c => c != t).Reverse()
+						.Where(c => Grid.GetRow(c) == Grid.GetRow(t) && Grid.GetColumn(c) == Grid.GetColumn(t)).Select(Beneath).FirstOrDefault(x => x != null);
+			}
+			return under;
+		}
+
+		static View Beneath(Element e) =>
+			e is VisualElement ve && !ve.IsVisible ? null
+			: e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any() ? v
+			: ((IElementController)e).LogicalChildren.Select(Beneath).FirstOrDefault(x => x != null);
 
 		// Everything visible on the page in screen order, with the rows of its lists.
 		static Walk Visit(Page page) {
 			var w = new Walk();
 			for (Element e = page; e != null; e = e.Parent)
 				if (e is Page p)
-					foreach (var t in p.ToolbarItems) w.Hits.Add(new Hit { E = t, Line = "[toolbar] " + t.Text, Text = t.Text });
+					foreach (var t in p.ToolbarItems) w.Hits.Add(Item(t, "toolbar", 0));
 			if (page.Parent is TabbedPage tabs)
 				foreach (var t in tabs.Children) w.Hits.Add(new Hit { E = t, Line = "[tab] " + t.Title + (t == tabs.CurrentPage ? " *" : ""), Text = t.Title });
 			Add(w, page, 0);
@@ -261,6 +317,17 @@ namespace FormsHost {
 					hit.Text = TapTarget(l) != null ? hit.Line : null;
 					break;
 				case Button b: hit.Line = hit.Text = b.Text; break;
+				case Image img when TapTarget(img) != null && ImageName(img.Source) is string name:
+					hit.Text = name;
+					hit.Line = $"[image {name}]";
+					break;
+				case Switch sw:
+					hit.Text = sw.StyleId ?? ((IElementController)sw.Parent).LogicalChildren.TakeWhile(c => c != sw).OfType<Label>().LastOrDefault()?.Text;
+					hit.Line = $"[switch {hit.Text}] " + (sw.IsToggled ? "on" : "off");
+					break;
+				case Picker pk:
+					hit.Line = $"[picker {pk.StyleId}] {(pk.SelectedIndex >= 0 ? pk.Items[pk.SelectedIndex] : pk.Title)} ({string.Join(", ", pk.Items)})";
+					break;
 				case InputView iv:
 					var shown = string.IsNullOrEmpty(iv.Text) ? iv.Placeholder : iv is Entry en && en.IsPassword ? new string('•', iv.Text.Length) : iv.Text;
 					hit.Line = $"[entry {iv.StyleId}] {shown}";
@@ -312,7 +379,8 @@ namespace FormsHost {
 				case SwitchCell sc: line = (sc.On ? "[on] " : "[off] ") + sc.Text; break;
 				case EntryCell ec: line = $"[entry {ec.StyleId}] {ec.Label} {(string.IsNullOrEmpty(ec.Text) ? ec.Placeholder : ec.Text)}"; break;
 			}
-			if (line != null) w.Hits.Add(new Hit { E = cell, Line = line, Row = row });
+			if (line != null) w.Hits.Add(new Hit { E = cell, Line = line, Row = row, Text = (cell as SwitchCell)?.Text });
+			if (cell.HasContextActions) foreach (var m in cell.ContextActions) w.Hits.Add(Item(m, "action", row));
 		}
 
 		// The view that a CollectionView's renderer builds for an item, kept per item.

@@ -109,7 +109,7 @@ namespace AppName.Tests
             Type("txtConfirmCode", code);
             Tap("btnSend");
             WaitFor<HomePage>(p => Screen.Contains("ایمیل شما تائید شده است."));
-            Assert.False(((HomePage)Current).ToolbarItems.Single(t => t.Text == "تائید ایمیل").IsEnabled);
+            Assert.Contains("[toolbar] تائید ایمیل (disabled)", Screen);
 
             Start(keepSaved: true);
             Assert.Equal("s3@mail.info", App._Email);

@@ -71,9 +71,9 @@ namespace AppName.Tests
 
         protected void Type(string name, string text) => StubPlatform.Type((InputView)StubPlatform.Find(Current, name), text);
 
-        protected void Tap(string nameOrText)
+        protected void Tap(string nameOrText, int row = 0)
         {
-            var target = StubPlatform.Find(Current, nameOrText);
+            var target = StubPlatform.Find(Current, nameOrText, row);
             Assert.True(target != null, "nothing named \"" + nameOrText + "\" on:\n" + Screen);
             Assert.True(StubPlatform.Tap(target));
         }

@@ -124,12 +124,11 @@ namespace AppName.Tests
             OpenFromMenu(AppResources.PageTitleArticlesList);
             WaitForText("[row 1]");
             StubPlatform.TapRow(Current, 1);
-            var page = WaitFor<ArticleDetailPage>();
-            var cells = ((ITemplatedItemsView<Cell>)page.Content).TemplatedItems;
-            Assert.Equal(new[] { AppResources.ButtonMore, AppResources.ButtonDelete }, cells[1].ContextActions.Select(m => m.Text));
-            StubPlatform.Tap(cells[1].ContextActions[0]);
+            WaitFor<ArticleDetailPage>();
+            Assert.Contains($"[row 2] Ben Ortiz | 2 hours ago | I would love a follow-up piece. | [action] {AppResources.ButtonMore} | [action] {AppResources.ButtonDelete}", Screen);
+            Tap(AppResources.ButtonMore, 2);
             WaitForAlert("Ben Ortiz: I would love a follow-up piece.");
-            StubPlatform.Tap(cells[1].ContextActions[1]);
+            Tap(AppResources.ButtonDelete, 2);
             Assert.DoesNotContain("Ben Ortiz", Screen);
             Assert.Contains("[row 2] Eva Lind", Screen);
         }

@@ -64,14 +64,14 @@ namespace AppName.Tests
         public void PerformanceDashboardShowsThePickedPeriodsScorecardsAndCloses()
         {
             OpenFromMenu("Performance Dashboard Navigation Page");
-            var page = WaitFor<PerformanceDashboardPage>();
+            WaitFor<PerformanceDashboardPage>();
             Assert.Contains("This week\n", Screen);
             Assert.Contains("26\nOpened", Screen);
-            page.Descendants().OfType<Picker>().Single().SelectedIndex = 1;
+            Assert.Contains("[picker CalendarPicker] This week (This week, This month, This year)", Screen);
+            Assert.True(StubPlatform.Pick((Picker)StubPlatform.Find(Current, "CalendarPicker"), "This month"));
             WaitForText("112\nOpened");
             Assert.Contains("This month\n", Screen);
-            var modal = app.MainPage.Navigation.ModalStack.Single();
-            Assert.True(StubPlatform.Tap(modal.ToolbarItems.Single()));
+            Tap("close_icon.png");
             Assert.True(StubPlatform.RunUntil(() => app.MainPage.Navigation.ModalStack.Count == 0, Wait));
         }
 

@@ -21,14 +21,14 @@ namespace AppName.Tests
         {
             OpenFromMenu("Ecommerce");
             WaitFor<EcommerceMainPage>();
-            var flow = Assert.IsType<EcommerceNavigationPage>(app.MainPage.Navigation.ModalStack.Single());
+            Assert.IsType<EcommerceNavigationPage>(app.MainPage.Navigation.ModalStack.Single());
             foreach (var text in new[] { "NEW SEASON", "Shoes", "Canvas Low", "$ 45", "Accessories", "BY Tempo", "$ 199.99" })
                 Assert.Contains(text, Screen);
             Tap("Canvas Low");
             WaitFor<ProductDetailPage>();
             WaitForText("Everyday canvas sneaker.");
             Assert.Contains("Canvas Low White", Screen);
-            Assert.True(StubPlatform.Tap(flow.ToolbarItems.Single()));
+            Tap("close_icon.png");
             Assert.Empty(app.MainPage.Navigation.ModalStack);
         }
 

@@ -1,8 +1,6 @@
-using System.Collections.Generic;
 using System.Linq;
 using AppName.Core;
 using CarouselView.FormsPlugin.Abstractions;
-using FFImageLoading.Forms;
 using FormsHost;
 using Xamarin.Forms;
 using Xunit;
@@ -12,8 +10,6 @@ namespace AppName.Tests
     public class MoviesTests : AppSession
     {
         public MoviesTests(ApiFixture api) : base(api) { }
-
-        static IEnumerable<Element> Tree(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(Tree));
 
         // A finger swipe: the carousel's renderer moves it to that page.
         static void Swipe(Page page, int position)
@@ -36,7 +32,7 @@ namespace AppName.Tests
             var screen = Screen.Split('\n');
             Assert.True(screen.ToList().IndexOf("In Theaters") < screen.ToList().IndexOf("Coming Soon"), Screen);
             Assert.Contains("The Long Harbor", screen);
-            StubPlatform.Tap(((MoviesNavigationPage)page.Parent).ToolbarItems.Single());
+            Tap("close_icon.png");
             Assert.Empty(app.MainPage.Navigation.ModalStack);
             Assert.IsNotType<MoviesMainPage>(Current);
         }
@@ -82,7 +78,8 @@ namespace AppName.Tests
         {
             var page = OpenMovies();
             ((MoviesMainViewModel)page.BindingContext).Featured.Position = 1;
-            StubPlatform.Tap(Tree(page).OfType<BoxView>().First(b => b.GestureRecognizers.Count > 0));
+            WaitForText("[image movie_backdrop_2.jpg]");
+            Tap("movie_backdrop_2.jpg");
             var featured = WaitFor<FeaturedMoviesPage>();
             WaitForText("Neon Orchard");
             Swipe(featured, 2);
@@ -94,8 +91,8 @@ namespace AppName.Tests
         [Fact]
         public void SectionMovieTapOpensItsDetailWithGenresAndCast()
         {
-            var page = OpenMovies();
-            StubPlatform.Tap(Tree(page).OfType<CachedImage>().First(i => i.GestureRecognizers.Count > 0));
+            OpenMovies();
+            Tap("movie_poster_2.jpg");
             var detail = WaitFor<MovieDetailPage>();
             Assert.Equal("Neon Orchard", detail.Title);
             var screen = Screen.Split('\n');
