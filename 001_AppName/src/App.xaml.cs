@@ -87,10 +87,9 @@ namespace AppName
                 StringContent content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 var response = await httpClient.PostAsync(_strUrl + "/LoginFastValidateUserCode", content);
                 // EnsureSuccessStatusCode throws on a non-success status, so this branch runs only
-                // for a success code whose reason phrase is not "OK"; it retries once more and
-                // still returns null, discarding the retry's result.
-                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
-                { await Get_LoginFast(entity); return null; }
+                // for a success code other than 200 OK; it retries and returns the retry's result.
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
+                { return await Get_LoginFast(entity); }
                 LoginFastValidateUserCode json = Newtonsoft.Json.JsonConvert.DeserializeObject<LoginFastValidateUserCode>(await response.Content.ReadAsStringAsync());
                 return json;
             }

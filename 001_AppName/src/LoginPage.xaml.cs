@@ -100,8 +100,8 @@ namespace AppName
                         App._EmailApprove = itmLogin.EmailApprove.GetValueOrDefault();
                         App._MobileApprove = itmLogin.MobileApprove.GetValueOrDefault();
 
-                        await SecureStorage.SetAsync("txtFamily", itmLogin.Family);
-                        await SecureStorage.SetAsync("txtMobile", itmLogin.Mobile);
+                        await SecureStorage.SetAsync("txtFamily", itmLogin.Family == null ? "" : itmLogin.Family);
+                        await SecureStorage.SetAsync("txtMobile", itmLogin.Mobile == null ? "" : itmLogin.Mobile);
                         await SecureStorage.SetAsync("txtUserName", txtUserName.Text);
                         await SecureStorage.SetAsync("txtPassword", txtPassword.Text);
                         await SecureStorage.SetAsync("UserCode", App._UserCode);
@@ -196,12 +196,11 @@ namespace AppName
                 HttpResponseMessage response =
                     await client.PostAsync(App._strUrl + "/UserLogin", objData);
 
-                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("عدم دسترسی به سرور", "عدم دسترسی به سرور\nدوباره سعی کنید",
                         "دوباره تلاش کن");
-                    await Get_Login(entity);
-                    return null;
+                    return await Get_Login(entity);
                 }
                 else
                 {

@@ -9,6 +9,7 @@ namespace AppName
     {
         public MoviesNavigationPage()
         {
+            InitializeComponent();
         }
 
         public MoviesNavigationPage(Page root) : base(root)

@@ -9,6 +9,7 @@ namespace AppName {
   [XamlFilePath ("Views\\TasksFlow\\PerformanceDashboardNavigationPage.xaml")]
   public partial class PerformanceDashboardNavigationPage : NavigationPage {
     public PerformanceDashboardNavigationPage () {
+      InitializeComponent ();
     }
 
     public PerformanceDashboardNavigationPage (Page root) : base (root) {

@@ -15,7 +15,7 @@ public partial class Program
 		if (string.IsNullOrEmpty(builder.Configuration["urls"]))
 			builder.WebHost.UseUrls("http://127.0.0.1:5080");
 		builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
-		// HTTP/1.1 only: the client requires the reason phrase "OK", which HTTP/2 does not carry.
+		// HTTP/1.1 only, the version of the app's requests.
 		builder.WebHost.ConfigureKestrel(k => k.ConfigureEndpointDefaults(o => o.Protocols = HttpProtocols.Http1));
 		builder.Services.ConfigureHttpJsonOptions(o =>
 		{
@@ -89,7 +89,7 @@ sealed class SeedUser
 	public string PasswordHash { get; set; } = "";
 	public int CompanyID { get; set; }
 	public string Family { get; set; } = "";
-	public string Mobile { get; set; } = "";
+	public string? Mobile { get; set; } = "";
 	public string Email { get; set; } = "";
 	public bool EmailApprove { get; set; }
 	public bool MobileApprove { get; set; }

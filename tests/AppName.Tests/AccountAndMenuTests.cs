@@ -137,6 +137,28 @@ namespace AppName.Tests
         }
 
         [Fact]
+        public void ACodeThatCouldNotBeRequestedIsSaidAndTheAddressStaysOpen()
+        {
+            LogIn("student4");
+            foreach (var (toolbar, entry, value) in new[] { ("تائید ایمیل", "txtEmail", "s4@mail.info"), ("تائید موبایل", "txtMobile", "09124444444") })
+            {
+                WaitFor<HomePage>(p => Screen.Contains("[row 1]"));
+                Tap(toolbar);
+                WhileTheServerIsUnreachable(() =>
+                {
+                    Type(entry, value);
+                    Tap("btnSend");
+                    WaitForAlert("ارسال کد با خطا انجام شد");
+                });
+                Assert.True(Current.FindByName<Entry>(entry).IsEnabled);
+                Assert.Contains("دریافت کد", Screen);
+                lock (StubPlatform.Alerts)
+                    StubPlatform.Alerts.Clear();
+                Tap("✕");
+            }
+        }
+
+        [Fact]
         public void EverySampleInTheCatalogOpensFromTheMenu()
         {
             LogIn("student1");

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using AppName.Host;
 using FormsHost;
 using Microsoft.AspNetCore.Builder;
@@ -57,6 +59,27 @@ namespace AppName.Tests
         }
 
         protected Page Current => StubPlatform.CurrentPage(app);
+
+        /// <summary>
+        /// Runs the steps with the API address on a loopback port that nothing listens on.
+        /// </summary>
+        protected static void WhileTheServerIsUnreachable(Action steps)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var url = App._strUrl;
+            App._strUrl = "http://127.0.0.1:" + port + "/api/website";
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                App._strUrl = url;
+            }
+        }
 
         protected string Screen => string.Join("\n", StubPlatform.Screen(Current));
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -8,6 +9,9 @@ using AppName.GalmeniaViews;
 using AppName.GalmeniaViews.MenuPage;
 using StudentClasses = AppName.Models.StudentClasses;
 using FormsHost;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
 using Plugin.Permissions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -69,15 +73,86 @@ namespace AppName.Tests
         {
             LogIn("student1");
             Tap("ورود به جلسه آنلاین");
-            WaitFor<LoginInAdobeMeetingURL>(p => Screen.Contains("[web]"));
+            var page = WaitFor<LoginInAdobeMeetingURL>(p => Screen.Contains("[web]"));
             Assert.Matches(@"\[web\] http://127\.0\.0\.1:\d+/live/1\?session=\w+", Screen);
+
+            var first = Screen.Split('\n').Single(l => l.StartsWith("[web]"));
+            Tap("بروزرسانی");
+            Assert.True(StubPlatform.RunUntil(() => Screen.Split('\n').Count(l => l.StartsWith("[web]")) == 1 && !Screen.Contains(first), Wait), Screen);
+            StubPlatform.AdvanceTime(TimeSpan.FromSeconds(61));
+            var watermark = page.FindByName<AbsoluteLayout>("stk1").Children.OfType<Label>().Single(l => l.Text == "09121111111");
 
             StubPlatform.Back(app);
             WaitFor<HomePage>();
+            // Once the page is left, its watermark timers end at their next tick.
+            StubPlatform.AdvanceTime(TimeSpan.FromSeconds(35));
+            watermark.TextColor = Color.Red;
+            StubPlatform.AdvanceTime(TimeSpan.FromSeconds(70));
+            Assert.Equal(Color.Red, watermark.TextColor);
             App._ClassID = QuietClass.ClassID;
             Push(new LoginInAdobeMeetingURL(QuietClass));
             WaitForAlert("خطا: ");
             Assert.DoesNotContain("[web]", Screen);
+        }
+
+        [Fact]
+        public void RefreshingTheClassesWhileTheServerCannotBeReachedGetsTheRetryAlert()
+        {
+            var classes = LogIn("student1").FindByName<ListView>("lstView_Classes");
+            var shown = classes.ItemsSource;
+            WhileTheServerIsUnreachable(() =>
+            {
+                Tap("بروزرسانی");
+                WaitForAlert("عدم دسترسی به اینترنت");
+            });
+            Assert.True(StubPlatform.RunUntil(() => classes.ItemsSource != shown, Wait));
+        }
+
+        [Fact]
+        public void JoiningWhileTheServerCannotBeReachedGetsTheRetryAlert()
+        {
+            LogIn("student1");
+            WhileTheServerIsUnreachable(() =>
+            {
+                Tap("ورود به جلسه آنلاین");
+                WaitForAlert("عدم دسترسی به اینترنت");
+            });
+            WaitFor<LoginInAdobeMeetingURL>(p => Screen.Contains("[web]"));
+        }
+
+        [Fact]
+        public void AServerWhoseReasonPhraseIsNotOKStillServesTheClassPages()
+        {
+            // Only the status code tells success: HTTP/2 has no reason phrase, and servers may word it otherwise.
+            var other = global::Program.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            other.Use((HttpContext context, Func<System.Threading.Tasks.Task> next) =>
+            {
+                context.Features.Get<IHttpResponseFeature>().ReasonPhrase = "Success";
+                return next();
+            });
+            System.Threading.Tasks.Task.Run(() => other.StartAsync()).Wait();
+            var url = App._strUrl;
+            App._strUrl = other.Urls.First() + "/api/website";
+            try
+            {
+                LogIn("student1");
+                Tap("جلسات ضبط شده");
+                WaitFor<ListOfRecordingPage>(p => Screen.Contains("[row 2]"));
+                Tap("مشاهده جلسه ضبط شده");
+                WaitFor<LoginInAdobeMeetingRecording>(p => Screen.Contains("[web]"));
+                StubPlatform.Back(app);
+                StubPlatform.Back(app);
+                Tap("ورود به جلسه آنلاین");
+                WaitFor<LoginInAdobeMeetingURL>(p => Screen.Contains("[web]"));
+                StubPlatform.Back(app);
+                Tap("جلسات ضبط شده قابل دانلود");
+                WaitFor<Offline_ClassesDownload>(p => Screen.Contains("[row 2]"));
+            }
+            finally
+            {
+                App._strUrl = url;
+                System.Threading.Tasks.Task.Run(() => other.StopAsync()).Wait();
+            }
         }
 
         HomePage DownloadList()
@@ -128,15 +203,34 @@ namespace AppName.Tests
         public void AFileThatIsNotWholeIsNotPlayed()
         {
             DownloadList();
-            Tap("دانلود");
-            WaitFor<DownloadPageClass>(p => Screen.Contains("دانلود به پایان رسید!"));
-            Tap("بازگشت");
-            WaitFor<Offline_ClassesDownload>(p => Screen.Contains("پخش"));
-            using (var file = File.OpenWrite(SavedFile(FirstFile)))
-                file.SetLength(100000);
-            Tap("پخش");
-            WaitForAlert("فایل دانلود شده، کامل نیست");
-            Assert.IsType<Offline_ClassesDownload>(Current);
+            // A phone whose language writes 1,7 MB, not 1.7 MB.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Tap("دانلود");
+                WaitFor<DownloadPageClass>(p => Screen.Contains("دانلود به پایان رسید!"));
+                Tap("بازگشت");
+                WaitFor<Offline_ClassesDownload>(p => Screen.Contains("پخش"));
+                using (var file = File.OpenWrite(SavedFile(FirstFile)))
+                    file.SetLength(100000);
+                Tap("پخش");
+                WaitForAlert("فایل دانلود شده، کامل نیست");
+                Assert.IsType<Offline_ClassesDownload>(Current);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ADownloadThatFailsShowsTheStoppedState()
+        {
+            LogIn("student1");
+            Push(new DownloadPageClass(App._strUrl.Replace("/api/website", "/files/1/missing.mp4")));
+            WaitForText("دانلود متوقف شد! لطفاً بازگشت را بزنید.");
+            Assert.DoesNotContain("توقف دانلود", Screen);
         }
 
         [Fact]

@@ -62,6 +62,15 @@ namespace AppName.Tests
         }
 
         [Fact]
+        public void AUserWithNoMobileNumberLogsInAndTheLoginIsKept()
+        {
+            LogIn("student4");
+            Assert.Equal("", Xamarin.Essentials.SecureStorage.GetAsync("txtMobile").Result);
+            Start(keepSaved: true);
+            Assert.IsType<MainPage>(app.MainPage);
+        }
+
+        [Fact]
         public void StartAgainWithASavedLoginShowsTheMainPageAtOnce()
         {
             LogIn("student1");

@@ -100,7 +100,7 @@ namespace AppName.GalmeniaViews
         }
         /// <summary>
         /// Posts the user code and name as JSON to the StudentClasses endpoint. Returns the classes
-        /// with their display flags filled in, or null when the reason phrase is not "OK".
+        /// with their display flags filled in, or null when the request fails.
         /// </summary>
         public async Task<List<StudentClasses>> Get_Classes(UserCodeModel entity)
         {
@@ -111,15 +111,14 @@ namespace AppName.GalmeniaViews
                                        SecurityProtocolType.Tls11 |
                                        SecurityProtocolType.Tls12;
                 var resContent = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
-                var response = await _httpClient.PostAsync(App._strUrl + "/StudentClasses", resContent).ConfigureAwait(false);
+                var response = await _httpClient.PostAsync(App._strUrl + "/StudentClasses", resContent);
                 // EnsureSuccessStatusCode throws on any non-2xx status, and that case goes to the
-                // catch. This branch runs only for a 2xx response whose reason phrase is not
-                // exactly "OK".
-                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
+                // catch. This branch runs only for a 2xx response other than 200 OK, and the
+                // retry's result is returned.
+                if (response.EnsureSuccessStatusCode().StatusCode != HttpStatusCode.OK)
                 {
                     await DisplayAlert("عدم دسترسی به سرور", "عدم دسترسی به سرور\n" + "دوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_Classes(entity);
-                    return null;
+                    return await Get_Classes(entity);
                 }
                 var classList = JsonConvert.DeserializeObject<List<StudentClasses>>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
                 // The XAML binds IsVisible to strHasOffline, strHasVideo and strHasOnline. The
@@ -153,8 +152,8 @@ namespace AppName.GalmeniaViews
                     Title = "ErrorClassApp",
                     UserName = App._UserName
                 });
-                // Rethrows after reporting, so the caller's own catch also sees the failure.
-                throw;
+                // Returns null after reporting, so the caller alerts and retries as with no network.
+                return null;
 
             }
         }

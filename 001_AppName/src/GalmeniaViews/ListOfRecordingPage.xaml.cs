@@ -91,13 +91,17 @@ namespace AppName.GalmeniaViews
 
                 App._ClassID = _StudentClasses.ClassID;
 
-                // With zero recordings the empty-state label replaces the list. Nothing here sets
-                // them back, because the page is built with lblNotRecord hidden and the list
-                // visible.
+                // With zero recordings the empty-state label replaces the list; a later load with
+                // recordings shows the list again.
                 if (Class.Count == 0)
                 {
                     lblNotRecord.IsVisible = true;
                     lstView_Classes.IsVisible = false;
+                }
+                else
+                {
+                    lblNotRecord.IsVisible = false;
+                    lstView_Classes.IsVisible = true;
                 }
                 lblTitle.Text = string.Concat(_StudentClasses.ClassTitle, " - ", _StudentClasses.ClassTeacher);
             }
@@ -113,6 +117,12 @@ namespace AppName.GalmeniaViews
             }
         }
 
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            DeviceDisplay.KeepScreenOn = false;
+        }
+
         public async Task<List<ListOfRecordings>> Get_ListOfRecordings(UserGetListOfRecordings entity)
         {
             HttpClient client = null;
@@ -123,12 +133,11 @@ namespace AppName.GalmeniaViews
                 content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 var response = await client.PostAsync(App._strUrl + "/ListOfRecordings", content);
                 // EnsureSuccessStatusCode throws on any non-success status, so this branch is
-                // reached only for a success status whose reason phrase is not "OK". It then
-                // repeats the request, discards that result and returns null.
-                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
+                // reached only for a success status other than 200 OK. It then repeats the
+                // request and returns that result.
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    await Get_ListOfRecordings(entity);
-                    return null;
+                    return await Get_ListOfRecordings(entity);
                 }
                 return Newtonsoft.Json.JsonConvert.DeserializeObject<List<ListOfRecordings>>(await response.Content.ReadAsStringAsync());
             }
@@ -141,9 +150,8 @@ namespace AppName.GalmeniaViews
                     Title = "ErrorClassApp",
                     UserName = App._UserName
                 });
-                // Rethrowing after the report lets OnAppearing's own catch handle the failure, so
-                // the error is sent twice and no list is shown.
-                throw;
+                // Null after the report makes OnAppearing alert and retry, as with no network.
+                return null;
             }
         }
     }

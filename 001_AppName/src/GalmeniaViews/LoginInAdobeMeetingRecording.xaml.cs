@@ -22,6 +22,8 @@ namespace AppName.GalmeniaViews
         Label lblFamilyTeacher = new Label();
         ListOfRecordings _itm; 
         CustomeWebView v;
+        // Set when the page is left, which ends the repeating watermark timers.
+        bool _left;
         public LoginInAdobeMeetingRecording(ListOfRecordings itm)
         {
             InitializeComponent();
@@ -53,9 +55,9 @@ namespace AppName.GalmeniaViews
             });
 
 
-            // The 33-second blue timer and the 5-second white timer both repeat. Blue therefore
-            // lasts only until the next white tick: blue at 33 s turns white at 35 s, and blue at
-            // 66 s turns white at 70 s.
+            // The 33-second blue timer and the 5-second white timer repeat until the page is left.
+            // Blue therefore lasts only until the next white tick: blue at 33 s turns white at 35 s,
+            // and blue at 66 s turns white at 70 s.
             Device.StartTimer(new TimeSpan(0, 0, 33), () =>
             {
                 Device.BeginInvokeOnMainThread(() =>
@@ -67,7 +69,7 @@ namespace AppName.GalmeniaViews
                     lblFamilyStudent.Opacity = .2;
                     lblFamilyStudent.TextColor = Color.FromHex("#00F");
                 });
-                return true;//True=loop False=Not
+                return !_left;//True=loop False=Not
             });
             Device.StartTimer(new TimeSpan(0, 0, 5), () =>
             {
@@ -80,7 +82,7 @@ namespace AppName.GalmeniaViews
                     lblFamilyStudent.Opacity = .2;
                     lblFamilyStudent.TextColor = Color.FromHex("#fff");
                 });
-                return true;//True=loop False=Not
+                return !_left;//True=loop False=Not
             });
 
         }
@@ -93,12 +95,11 @@ namespace AppName.GalmeniaViews
                 var content = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync($"{App._strUrl}/LoginInAdobeMeetingRecording",content);
                 // EnsureSuccessStatusCode throws on a non-success status, and that exception goes
-                // to the catch below, which reports it and rethrows to the caller.
-                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
+                // to the catch below, which reports it and returns null to the caller.
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     await this.DisplayAlert("عدم دسترسی به سرور", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_GetMovive(entity);
-                    return null;
+                    return await Get_GetMovive(entity);
                 }
                 else
                 {
@@ -110,10 +111,9 @@ namespace AppName.GalmeniaViews
             catch (Exception ex)
             {
 
-                // The error is sent before the rethrow so that it is recorded even if the caller
-                // swallows the exception.
+                // The error is sent, and the null result makes OnAppearing alert and retry.
                 await ApplicationMethod.SendError(new ApplicationError { Code = "0", Descr = ex.Message + " - Inner:" + ex.InnerException, Title = "ErrorClassApp", UserName = App._UserName });
-                throw;
+                return null;
 
             }
         }
@@ -237,6 +237,8 @@ namespace AppName.GalmeniaViews
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            _left = true;
+            DeviceDisplay.KeepScreenOn = false;
             try
             {
                 // Pointing the view at another page and reloading it stops the recording from

@@ -19,10 +19,12 @@ namespace AppName.GalmeniaViews
         Label lblFamilyStudent = new Label();
         Label lblFamilyTeacher = new Label();
         CustomeWebView v;
+        // Set when the page is left, which ends the repeating watermark timers.
+        bool _left;
 
         /// <summary>
-        /// Builds the page for one class entry; the timers started here run for the page's
-        /// lifetime, independent of OnAppearing, so they start before any class link is fetched.
+        /// Builds the page for one class entry; the timers started here run until the page is
+        /// left, independent of OnAppearing, so they start before any class link is fetched.
         /// </summary>
         public LoginInAdobeMeetingURL(Models.StudentClasses itm)
         {
@@ -54,9 +56,9 @@ namespace AppName.GalmeniaViews
             });
 
 
-            // Repeats every 33 seconds (returns true) and turns the watermark blue; the 5-second
-            // timer below turns it white again, so the colour alternates at uneven moments rather
-            // than on a fixed cycle.
+            // Repeats every 33 seconds until the page is left and turns the watermark blue; the
+            // 5-second timer below turns it white again, so the colour alternates at uneven moments
+            // rather than on a fixed cycle.
             Device.StartTimer(new TimeSpan(0, 0, 33), () =>
             {
                 Device.BeginInvokeOnMainThread(() =>
@@ -77,11 +79,11 @@ namespace AppName.GalmeniaViews
                 });
 
 
-                return true;
+                return !_left;
             });
 
-            // Repeats every 5 seconds and resets the watermark to white at the same 0.2 opacity
-            // used in OnAppearing.
+            // Repeats every 5 seconds until the page is left and resets the watermark to white at
+            // the same 0.2 opacity used in OnAppearing.
             Device.StartTimer(TimeSpan.FromSeconds(5), () =>
             {
                 Device.BeginInvokeOnMainThread(() =>
@@ -102,7 +104,7 @@ namespace AppName.GalmeniaViews
                 });
 
 
-                return true;
+                return !_left;
 
             });
 
@@ -111,7 +113,7 @@ namespace AppName.GalmeniaViews
 
         /// <summary>
         /// Posts the request as JSON and deserializes the reply. Any failure is reported to the
-        /// server and then rethrown, so callers see the original exception.
+        /// server and gives null, which OnAppearing answers with its alert and a retry.
         /// </summary>
         public async Task<Models.LoginInAdobeMeetingURL> Get_GetOnlineClass(GetLoginInAdobeMeetingURL entity)
         {
@@ -121,15 +123,13 @@ namespace AppName.GalmeniaViews
                 var content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 var response = await client.PostAsync(App._strUrl + "/LoginInAdobeMeetingURL", content);
                 // Non-success status codes throw here and go through the catch below; the
-                // reason-phrase check only runs for success codes.
+                // status check only runs for success codes.
                 response.EnsureSuccessStatusCode();
-                if (response.ReasonPhrase != "OK")
+                if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("عدم دسترسی به سرور", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    // The retried result is discarded and null is returned, which makes
-                    // OnAppearing show its own alert and retry again.
-                    await Get_GetOnlineClass(entity);
-                    return null;
+                    // The retried result is returned.
+                    return await Get_GetOnlineClass(entity);
                 }
                 else
                 {
@@ -152,7 +152,7 @@ namespace AppName.GalmeniaViews
                     UserName = App._UserName
                 });
 
-                throw;
+                return null;
             }
 
         }
@@ -222,8 +222,7 @@ namespace AppName.GalmeniaViews
                         {
 
                             await DisplayAlert("عدم دسترسی به اینترنت", "عدم دسترسی به اینترنت\nدوباره سعی کنید", "دوباره تلاش کن");
-                            // A null result means the request path already alerted; this retries
-                            // the whole load.
+                            // A null result means the request failed; this retries the whole load.
                             OnAppearing();
                             return;
                         }
@@ -348,6 +347,8 @@ namespace AppName.GalmeniaViews
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            _left = true;
+            DeviceDisplay.KeepScreenOn = false;
 
             try
             {

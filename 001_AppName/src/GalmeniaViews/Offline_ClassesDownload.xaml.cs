@@ -57,7 +57,7 @@ namespace AppName.GalmeniaViews
 				HttpResponseMessage response = await client.PostAsync(App._strUrl + "/StudentClassVideos", httpContent);
 				// EnsureSuccessStatusCode throws on a non-success status. The catch block then
 				// logs the error and returns null, and callers treat null as "no connection".
-				if (response.EnsureSuccessStatusCode().ReasonPhrase == "OK")
+				if (response.EnsureSuccessStatusCode().StatusCode == System.Net.HttpStatusCode.OK)
 				{
 					var result = await response.Content.ReadAsStringAsync();
 					List<GetInfo> resX = JsonConvert.DeserializeObject<List<GetInfo>>(result);
@@ -87,8 +87,8 @@ namespace AppName.GalmeniaViews
 								int intFileSize = 0;
 
 								// float.ToString() uses the current culture, and some cultures
-								// print '/' as the decimal separator. Both branches keep only the
-								// integer part before the separator.
+								// print '/' or ',' as the decimal separator. Both branches keep only
+								// the integer part before the separator.
 								if (ftnFileSize.ToString().Contains('/'))
 								{
 									if (ftnFileSize.ToString().Split('/').Length > 0)
@@ -102,9 +102,9 @@ namespace AppName.GalmeniaViews
 								}
 								else
 								{
-									if (ftnFileSize.ToString().Split('.').Length > 0)
+									if (ftnFileSize.ToString().Split('.', ',').Length > 0)
 									{
-										intFileSize = int.Parse(ftnFileSize.ToString().Split('.')[0].ToString());
+										intFileSize = int.Parse(ftnFileSize.ToString().Split('.', ',')[0].ToString());
 									}
 									else
 									{
@@ -186,12 +186,17 @@ namespace AppName.GalmeniaViews
 				}
 
 				lstView_Classes.ItemsSource = result.ToList();
-				// lblNotRecord is only ever shown here and is never hidden again on a later
-				// refresh.
+				// lblNotRecord is shown for an empty list, and a later refresh with sessions shows
+				// the list again.
 				if (result.Count == 0)
 				{
 					lblNotRecord.IsVisible = true;
 					lstView_Classes.IsVisible = false;
+				}
+				else
+				{
+					lblNotRecord.IsVisible = false;
+					lstView_Classes.IsVisible = true;
 				}
 
 				lblTitle.Text = "جلسات قابل دانلود - ";
@@ -291,9 +296,9 @@ namespace AppName.GalmeniaViews
 				}
 				else
 				{
-					if (ftnFileSize.ToString().Split('.').Length > 0)
+					if (ftnFileSize.ToString().Split('.', ',').Length > 0)
 					{
-						intFileSize = int.Parse(ftnFileSize.ToString().Split('.')[0].ToString());
+						intFileSize = int.Parse(ftnFileSize.ToString().Split('.', ',')[0].ToString());
 					}
 					else
 					{

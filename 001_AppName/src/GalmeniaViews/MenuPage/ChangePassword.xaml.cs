@@ -57,12 +57,11 @@ namespace AppName.GalmeniaViews.MenuPage
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 var UserSerialized = JsonConvert.SerializeObject(entity);
                 var stringContent = new StringContent(UserSerialized, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = await client.PostAsync(App._strUrl + "/UserChangePassword", stringContent).ConfigureAwait(false);
-                if (response.EnsureSuccessStatusCode().ReasonPhrase != "OK")
+                HttpResponseMessage response = await client.PostAsync(App._strUrl + "/UserChangePassword", stringContent);
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_Info(entity);
-                    return false;
+                    return await Get_Info(entity);
                 }
                 string Result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // The body must be a JSON boolean; anything else throws and ends in the catch,

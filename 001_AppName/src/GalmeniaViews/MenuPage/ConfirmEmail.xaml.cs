@@ -94,7 +94,11 @@ namespace AppName.GalmeniaViews.MenuPage
                 return;
 
             UserEmailRequired entity = new UserEmailRequired() { Email = txtEmail.Text, UserCode = App._UserCode, Username = App._UserName};
-            await Get_Info(entity);
+            if (!await Get_Info(entity))
+            {
+                await DisplayAlert("خطا", "ارسال کد با خطا انجام شد", "بله");
+                return;
+            }
             // Locking the field keeps the address that gets checked equal to the one the code was
             // requested for.
             txtEmail.IsEnabled = false;
@@ -109,14 +113,13 @@ namespace AppName.GalmeniaViews.MenuPage
                 HttpClient client = new HttpClient();
 
                 StringContent httpContent = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
-                HttpResponseMessage Response = await client.PostAsync(App._strUrl + "/UserApprovalCodeCheck", httpContent).ConfigureAwait(false);
+                HttpResponseMessage Response = await client.PostAsync(App._strUrl + "/UserApprovalCodeCheck", httpContent);
 
                 var _HttpResponse = Response.EnsureSuccessStatusCode();
-                if (_HttpResponse.ReasonPhrase != "OK")
+                if (_HttpResponse.StatusCode != HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_Code(entity);
-                    return false;
+                    return await Get_Code(entity);
                 }
                 var result = await Response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
@@ -137,14 +140,13 @@ namespace AppName.GalmeniaViews.MenuPage
                 HttpClient client = new HttpClient();
 
                 StringContent httpContent = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
-                HttpResponseMessage Response = await client.PostAsync(App._strUrl + "/UserEmailRequired", httpContent).ConfigureAwait(false);
+                HttpResponseMessage Response = await client.PostAsync(App._strUrl + "/UserEmailRequired", httpContent);
 
                 var _HttpResponse = Response.EnsureSuccessStatusCode();
-                if (_HttpResponse.ReasonPhrase != "OK")
+                if (_HttpResponse.StatusCode != HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_Info(entity);
-                    return false;
+                    return await Get_Info(entity);
                 }
                 var result = await Response.Content.ReadAsStringAsync().ConfigureAwait(false);
 

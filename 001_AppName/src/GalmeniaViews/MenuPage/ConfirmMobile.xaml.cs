@@ -81,7 +81,11 @@ namespace AppName.GalmeniaViews.MenuPage
                 UserCode = App._UserCode,
                 Username = App._UserName
             };
-            await Get_Info(req);
+            if (!await Get_Info(req))
+            {
+                await DisplayAlert("خطا", "ارسال کد با خطا انجام شد", "بله");
+                return;
+            }
             // Locking the number keeps the number checked with the code the same as the one the
             // code was requested for.
             txtMobile.IsEnabled = false;
@@ -97,15 +101,14 @@ namespace AppName.GalmeniaViews.MenuPage
                 // app.
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
                 var content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), System.Text.Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(App._strUrl + "/UserMobileRequired", content).ConfigureAwait(false);
+                var response = await httpClient.PostAsync(App._strUrl + "/UserMobileRequired", content);
                 // Non-2xx statuses throw here and land in the catch block.
                 var resp1 = response.EnsureSuccessStatusCode();
-                var resp = resp1.ReasonPhrase;
-                if (resp != "OK")
+                var resp = resp1.StatusCode;
+                if (resp != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_Info(entity);
-                    return false;
+                    return await Get_Info(entity);
                 }
                 // The body must be a bare JSON boolean; anything else throws and yields false.
                 return JsonConvert.DeserializeObject<bool>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
@@ -130,14 +133,13 @@ namespace AppName.GalmeniaViews.MenuPage
                 var httpClient = new HttpClient();
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
                 var content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), System.Text.Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(App._strUrl + "/UserApprovalCodeCheck", content).ConfigureAwait(false);
+                var response = await httpClient.PostAsync(App._strUrl + "/UserApprovalCodeCheck", content);
                 var resp1 = response.EnsureSuccessStatusCode();
-                var resp = resp1.ReasonPhrase;
-                if (resp != "OK")
+                var resp = resp1.StatusCode;
+                if (resp != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
-                    await Get_Code(entity);
-                    return false;
+                    return await Get_Code(entity);
                 }
                 return JsonConvert.DeserializeObject<bool>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
             }

@@ -12,8 +12,7 @@ namespace AppName.Services.Implementations
     {
         #region SEND (POST)
         /// <summary>
-        /// Returns true only when the service answers 2xx with reason phrase "OK" and a JSON body
-        /// of true.
+        /// Returns true only when the service answers 200 OK and a JSON body of true.
         /// </summary>
         public static async Task<bool> SendError(ApplicationError entity)
         {
@@ -26,8 +25,8 @@ namespace AppName.Services.Implementations
                 var content = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 var response = await _httpClient.PostAsync(App._strUrl + "/ApplicationError", content);
                 // Throws on a non-2xx status, which the catch turns into false.
-                var reasonNum = response.EnsureSuccessStatusCode().ReasonPhrase;
-                if (reasonNum != "OK")
+                var reasonNum = response.EnsureSuccessStatusCode().StatusCode;
+                if (reasonNum != System.Net.HttpStatusCode.OK)
                 {
                     return false;
                 }

@@ -132,10 +132,17 @@ namespace AppName.ViewModels.Download
                 // Replaced after cancelling so a later Stop cancels a source no download is using.
                 _cts = new CancellationTokenSource();
             }
+            catch (Exception)
+            {
+                // Any other failure, such as a network error or a bad address, shows the
+                // stopped view that a cancel shows.
+                ShowBtnReturn = true;
+                ShowCancelDownloadLbl = true;
+                btnStopDownloadShow = false;
+            }
             finally
             {
-                // Runs on success, cancel and other failures alike; exceptions other than
-                // cancellation still propagate.
+                // Runs on success, cancel and other failures alike.
                 IsDownloading = false;
             }
         }
