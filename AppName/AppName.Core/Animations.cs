@@ -14,7 +14,7 @@ namespace AppName.Core
 	// Publishes the vertical scroll offset of the scroll view it is attached to.
 	public class ScrollViewScrollBehavior : Behavior<ScrollView>
 	{
-		static readonly BindablePropertyKey AbsoluteScrollYPropertyKey = Bp.ReadOnly<ScrollViewScrollBehavior, double>(nameof(AbsoluteScrollY));
+		static readonly BindablePropertyKey AbsoluteScrollYPropertyKey = BindableProperties.ReadOnly<ScrollViewScrollBehavior, double>(nameof(AbsoluteScrollY));
 		public static readonly BindableProperty AbsoluteScrollYProperty = AbsoluteScrollYPropertyKey.BindableProperty;
 
 		public double AbsoluteScrollY => (double)GetValue(AbsoluteScrollYProperty);
@@ -39,7 +39,7 @@ namespace AppName.Core
 	// Writes a value derived from Progress to the element it is attached to.
 	public abstract class AnimatedBaseBehavior : Behavior<VisualElement>
 	{
-		public static readonly BindableProperty ProgressProperty = Bp.Create<AnimatedBaseBehavior, double>(nameof(Progress), 0d, a => a.Update());
+		public static readonly BindableProperty ProgressProperty = BindableProperties.Create<AnimatedBaseBehavior, double>(nameof(Progress), 0d, a => a.Update());
 
 		public double Progress { get => (double)GetValue(ProgressProperty); set => SetValue(ProgressProperty, value); }
 
@@ -70,9 +70,9 @@ namespace AppName.Core
 	// Progress between ProgressStart and ProgressEnd as an eased fraction from 0 to 1.
 	public abstract class AnimatedIntervalBaseBehavior : AnimatedBaseBehavior
 	{
-		public static readonly BindableProperty ProgressStartProperty = Bp.Create<AnimatedIntervalBaseBehavior, double>(nameof(ProgressStart), 0d, a => a.Update());
-		public static readonly BindableProperty ProgressEndProperty = Bp.Create<AnimatedIntervalBaseBehavior, double>(nameof(ProgressEnd), 0d, a => a.Update());
-		public static readonly BindableProperty EasingProperty = Bp.Create<AnimatedIntervalBaseBehavior, EasingType>(nameof(Easing), EasingType.Linear, a => a.Update());
+		public static readonly BindableProperty ProgressStartProperty = BindableProperties.Create<AnimatedIntervalBaseBehavior, double>(nameof(ProgressStart), 0d, a => a.Update());
+		public static readonly BindableProperty ProgressEndProperty = BindableProperties.Create<AnimatedIntervalBaseBehavior, double>(nameof(ProgressEnd), 0d, a => a.Update());
+		public static readonly BindableProperty EasingProperty = BindableProperties.Create<AnimatedIntervalBaseBehavior, EasingType>(nameof(Easing), EasingType.Linear, a => a.Update());
 
 		public double ProgressStart { get => (double)GetValue(ProgressStartProperty); set => SetValue(ProgressStartProperty, value); }
 		public double ProgressEnd { get => (double)GetValue(ProgressEndProperty); set => SetValue(ProgressEndProperty, value); }
@@ -94,9 +94,9 @@ namespace AppName.Core
 
 	public abstract class AnimatedDouble : AnimatedIntervalBaseBehavior
 	{
-		public static readonly BindableProperty StartProperty = Bp.Create<AnimatedDouble, double?>(nameof(Start), null, a => a.Update());
-		public static readonly BindableProperty EndProperty = Bp.Create<AnimatedDouble, double?>(nameof(End), null, a => a.Update());
-		public static readonly BindableProperty MultiplyValueProperty = Bp.Create<AnimatedDouble, double>(nameof(MultiplyValue), 1d, a => a.Update());
+		public static readonly BindableProperty StartProperty = BindableProperties.Create<AnimatedDouble, double?>(nameof(Start), null, a => a.Update());
+		public static readonly BindableProperty EndProperty = BindableProperties.Create<AnimatedDouble, double?>(nameof(End), null, a => a.Update());
+		public static readonly BindableProperty MultiplyValueProperty = BindableProperties.Create<AnimatedDouble, double>(nameof(MultiplyValue), 1d, a => a.Update());
 
 		public double? Start { get => (double?)GetValue(StartProperty); set => SetValue(StartProperty, value); }
 		public double? End { get => (double?)GetValue(EndProperty); set => SetValue(EndProperty, value); }
@@ -129,8 +129,8 @@ namespace AppName.Core
 	// ValueBeforeThreshold while Progress is below Threshold, its negation from there on.
 	public abstract class AnimatedBoolean : AnimatedBaseBehavior
 	{
-		public static readonly BindableProperty ThresholdProperty = Bp.Create<AnimatedBoolean, double>(nameof(Threshold), 0d, a => a.Update());
-		public static readonly BindableProperty ValueBeforeThresholdProperty = Bp.Create<AnimatedBoolean, bool>(nameof(ValueBeforeThreshold), false, a => a.Update());
+		public static readonly BindableProperty ThresholdProperty = BindableProperties.Create<AnimatedBoolean, double>(nameof(Threshold), 0d, a => a.Update());
+		public static readonly BindableProperty ValueBeforeThresholdProperty = BindableProperties.Create<AnimatedBoolean, bool>(nameof(ValueBeforeThreshold), false, a => a.Update());
 
 		public double Threshold { get => (double)GetValue(ThresholdProperty); set => SetValue(ThresholdProperty, value); }
 		public bool ValueBeforeThreshold { get => (bool)GetValue(ValueBeforeThresholdProperty); set => SetValue(ValueBeforeThresholdProperty, value); }
@@ -147,7 +147,7 @@ namespace AppName.Core
 
 	public class AnimatedCustomBooleanProperty : AnimatedBoolean
 	{
-		public static readonly BindableProperty TargetPropertyProperty = Bp.Create<AnimatedCustomBooleanProperty, BindableProperty>(nameof(TargetProperty), null, a => a.Update());
+		public static readonly BindableProperty TargetPropertyProperty = BindableProperties.Create<AnimatedCustomBooleanProperty, BindableProperty>(nameof(TargetProperty), null, a => a.Update());
 
 		public BindableProperty TargetProperty { get => (BindableProperty)GetValue(TargetPropertyProperty); set => SetValue(TargetPropertyProperty, value); }
 
@@ -162,9 +162,9 @@ namespace AppName.Core
 	// direction of a swipe alike.
 	public class AnimatedBackgroundColor : AnimatedBaseBehavior
 	{
-		public static readonly BindableProperty StartProperty = Bp.Create<AnimatedBackgroundColor, Color>(nameof(Start), Color.Default, a => a.Update());
-		public static readonly BindableProperty EndProperty = Bp.Create<AnimatedBackgroundColor, Color>(nameof(End), Color.Default, a => a.Update());
-		public static readonly BindableProperty IsSymmetricProperty = Bp.Create<AnimatedBackgroundColor, bool>(nameof(IsSymmetric), false, a => a.Update());
+		public static readonly BindableProperty StartProperty = BindableProperties.Create<AnimatedBackgroundColor, Color>(nameof(Start), Color.Default, a => a.Update());
+		public static readonly BindableProperty EndProperty = BindableProperties.Create<AnimatedBackgroundColor, Color>(nameof(End), Color.Default, a => a.Update());
+		public static readonly BindableProperty IsSymmetricProperty = BindableProperties.Create<AnimatedBackgroundColor, bool>(nameof(IsSymmetric), false, a => a.Update());
 
 		public Color Start { get => (Color)GetValue(StartProperty); set => SetValue(StartProperty, value); }
 		public Color End { get => (Color)GetValue(EndProperty); set => SetValue(EndProperty, value); }
@@ -183,7 +183,7 @@ namespace AppName.Core
 	// Repeats an animation on the element while IsRunning; the movement itself is drawn by a renderer.
 	public abstract class LoopBehaviorBase : Behavior<VisualElement>
 	{
-		public static readonly BindableProperty IsRunningProperty = Bp.Create<LoopBehaviorBase, bool>(nameof(IsRunning));
+		public static readonly BindableProperty IsRunningProperty = BindableProperties.Create<LoopBehaviorBase, bool>(nameof(IsRunning));
 
 		public bool IsRunning { get => (bool)GetValue(IsRunningProperty); set => SetValue(IsRunningProperty, value); }
 	}

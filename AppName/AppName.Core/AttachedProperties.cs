@@ -31,13 +31,13 @@ namespace AppName.Core
 	// Drawing hints that a platform renderer reads; without one they are only kept.
 	public static class Effects
 	{
-		public static readonly BindableProperty ApplyIOSSafeAreaAsPaddingProperty = Bp.Attached<IOSSafeArea>(typeof(Effects), "ApplyIOSSafeAreaAsPadding");
-		public static readonly BindableProperty IOSSafeAreaBottomSizeProperty = Bp.Attached<double>(typeof(Effects), "IOSSafeAreaBottomSize");
-		public static readonly BindableProperty IgnoreIOSSafeAreaOnScrollViewProperty = Bp.Attached<IOSSafeArea>(typeof(Effects), "IgnoreIOSSafeAreaOnScrollView");
-		public static readonly BindableProperty BackgroundGradientProperty = Bp.Attached<Gradient>(typeof(Effects), "BackgroundGradient");
-		public static readonly BindableProperty CornerRadiusProperty = Bp.Attached<double>(typeof(Effects), "CornerRadius");
-		public static readonly BindableProperty ShadowProperty = Bp.Attached<bool>(typeof(Effects), "Shadow");
-		public static readonly BindableProperty ShadowIOSColorProperty = Bp.Attached<Color>(typeof(Effects), "ShadowIOSColor", Color.Default);
+		public static readonly BindableProperty ApplyIOSSafeAreaAsPaddingProperty = BindableProperties.Attached<IOSSafeArea>(typeof(Effects), "ApplyIOSSafeAreaAsPadding");
+		public static readonly BindableProperty IOSSafeAreaBottomSizeProperty = BindableProperties.Attached<double>(typeof(Effects), "IOSSafeAreaBottomSize");
+		public static readonly BindableProperty IgnoreIOSSafeAreaOnScrollViewProperty = BindableProperties.Attached<IOSSafeArea>(typeof(Effects), "IgnoreIOSSafeAreaOnScrollView");
+		public static readonly BindableProperty BackgroundGradientProperty = BindableProperties.Attached<Gradient>(typeof(Effects), "BackgroundGradient");
+		public static readonly BindableProperty CornerRadiusProperty = BindableProperties.Attached<double>(typeof(Effects), "CornerRadius");
+		public static readonly BindableProperty ShadowProperty = BindableProperties.Attached<bool>(typeof(Effects), "Shadow");
+		public static readonly BindableProperty ShadowIOSColorProperty = BindableProperties.Attached<Color>(typeof(Effects), "ShadowIOSColor", Color.Default);
 
 		public static IOSSafeArea GetApplyIOSSafeAreaAsPadding(BindableObject view) => (IOSSafeArea)view.GetValue(ApplyIOSSafeAreaAsPaddingProperty);
 		public static void SetApplyIOSSafeAreaAsPadding(BindableObject view, IOSSafeArea value) => view.SetValue(ApplyIOSSafeAreaAsPaddingProperty, value);
@@ -58,12 +58,12 @@ namespace AppName.Core
 	// Navigation bar look of a NavigationPage, kept for a renderer.
 	public static class GrialNavigationPage
 	{
-		public static readonly BindableProperty BarBackgroundProperty = Bp.Attached<Gradient>(typeof(GrialNavigationPage), "BarBackground");
-		public static readonly BindableProperty BarBackgroundHeightProperty = Bp.Attached<double>(typeof(GrialNavigationPage), "BarBackgroundHeight", -1d);
-		public static readonly BindableProperty TitleFontFamilyProperty = Bp.Attached<string>(typeof(GrialNavigationPage), "TitleFontFamily");
-		public static readonly BindableProperty TitleFontSizeProperty = Bp.Attached<double>(typeof(GrialNavigationPage), "TitleFontSize", -1d);
-		public static readonly BindableProperty AndroidTitleBaselineCorrectionProperty = Bp.Attached<double>(typeof(GrialNavigationPage), "AndroidTitleBaselineCorrection");
-		public static readonly BindableProperty IsBarTransparentProperty = Bp.Attached<bool>(typeof(GrialNavigationPage), "IsBarTransparent");
+		public static readonly BindableProperty BarBackgroundProperty = BindableProperties.Attached<Gradient>(typeof(GrialNavigationPage), "BarBackground");
+		public static readonly BindableProperty BarBackgroundHeightProperty = BindableProperties.Attached<double>(typeof(GrialNavigationPage), "BarBackgroundHeight", -1d);
+		public static readonly BindableProperty TitleFontFamilyProperty = BindableProperties.Attached<string>(typeof(GrialNavigationPage), "TitleFontFamily");
+		public static readonly BindableProperty TitleFontSizeProperty = BindableProperties.Attached<double>(typeof(GrialNavigationPage), "TitleFontSize", -1d);
+		public static readonly BindableProperty AndroidTitleBaselineCorrectionProperty = BindableProperties.Attached<double>(typeof(GrialNavigationPage), "AndroidTitleBaselineCorrection");
+		public static readonly BindableProperty IsBarTransparentProperty = BindableProperties.Attached<bool>(typeof(GrialNavigationPage), "IsBarTransparent");
 
 		public static Gradient GetBarBackground(BindableObject page) => (Gradient)page.GetValue(BarBackgroundProperty);
 		public static void SetBarBackground(BindableObject page, Gradient value) => page.SetValue(BarBackgroundProperty, value);
@@ -82,7 +82,7 @@ namespace AppName.Core
 	// An editor's placeholder, passed on to Editor.Placeholder.
 	public static class EditorProperties
 	{
-		public static readonly BindableProperty PlaceholderProperty = Bp.Attached<string>(typeof(EditorProperties), "Placeholder", changed: (b, o, n) => {
+		public static readonly BindableProperty PlaceholderProperty = BindableProperties.Attached<string>(typeof(EditorProperties), "Placeholder", changed: (b, o, n) => {
 			if (b is Editor editor)
 				editor.Placeholder = (string)n;
 		});
@@ -93,7 +93,7 @@ namespace AppName.Core
 
 	public static class PickerProperties
 	{
-		public static readonly BindableProperty BorderStyleProperty = Bp.Attached<BorderStyle>(typeof(PickerProperties), "BorderStyle");
+		public static readonly BindableProperty BorderStyleProperty = BindableProperties.Attached<BorderStyle>(typeof(PickerProperties), "BorderStyle");
 
 		public static BorderStyle GetBorderStyle(BindableObject picker) => (BorderStyle)picker.GetValue(BorderStyleProperty);
 		public static void SetBorderStyle(BindableObject picker, BorderStyle value) => picker.SetValue(BorderStyleProperty, value);

@@ -8,16 +8,16 @@ namespace AppName.Core
 	// the application's "CheckboxTemplate".
 	public class Checkbox : ContentView
 	{
-		public static readonly BindableProperty IsCheckedProperty = Bp.Create<Checkbox, bool>(nameof(IsChecked), false, c => c.ShowState(), BindingMode.TwoWay);
-		public static readonly BindableProperty IconFontSizeProperty = Bp.Create<Checkbox, double>(nameof(IconFontSize), 14d);
-		public static readonly BindableProperty SubTextProperty = Bp.Create<Checkbox, string>(nameof(SubText));
-		public static readonly BindableProperty TextMessagesProperty = Bp.Create<Checkbox, string>(nameof(TextMessages));
-		public static readonly BindableProperty IndividualCheckColorProperty = Bp.Create<Checkbox, bool>(nameof(IndividualCheckColor));
-		public static readonly BindableProperty UncheckedBackgroundColorProperty = Bp.Create<Checkbox, Color>(nameof(UncheckedBackgroundColor), Color.Default);
-		public static readonly BindableProperty UncheckedBorderColorProperty = Bp.Create<Checkbox, Color>(nameof(UncheckedBorderColor), Color.Default);
-		public static readonly BindableProperty CheckedBorderColorProperty = Bp.Create<Checkbox, Color>(nameof(CheckedBorderColor), Color.Default);
-		public static readonly BindableProperty CheckedBackgroundColorProperty = Bp.Create<Checkbox, Color>(nameof(CheckedBackgroundColor), Color.Default);
-		public static readonly BindableProperty IconColorProperty = Bp.Create<Checkbox, Color>(nameof(IconColor), Color.Default);
+		public static readonly BindableProperty IsCheckedProperty = BindableProperties.Create<Checkbox, bool>(nameof(IsChecked), false, c => c.ShowState(), BindingMode.TwoWay);
+		public static readonly BindableProperty IconFontSizeProperty = BindableProperties.Create<Checkbox, double>(nameof(IconFontSize), 14d);
+		public static readonly BindableProperty SubTextProperty = BindableProperties.Create<Checkbox, string>(nameof(SubText));
+		public static readonly BindableProperty TextMessagesProperty = BindableProperties.Create<Checkbox, string>(nameof(TextMessages));
+		public static readonly BindableProperty IndividualCheckColorProperty = BindableProperties.Create<Checkbox, bool>(nameof(IndividualCheckColor));
+		public static readonly BindableProperty UncheckedBackgroundColorProperty = BindableProperties.Create<Checkbox, Color>(nameof(UncheckedBackgroundColor), Color.Default);
+		public static readonly BindableProperty UncheckedBorderColorProperty = BindableProperties.Create<Checkbox, Color>(nameof(UncheckedBorderColor), Color.Default);
+		public static readonly BindableProperty CheckedBorderColorProperty = BindableProperties.Create<Checkbox, Color>(nameof(CheckedBorderColor), Color.Default);
+		public static readonly BindableProperty CheckedBackgroundColorProperty = BindableProperties.Create<Checkbox, Color>(nameof(CheckedBackgroundColor), Color.Default);
+		public static readonly BindableProperty IconColorProperty = BindableProperties.Create<Checkbox, Color>(nameof(IconColor), Color.Default);
 
 		static readonly ControlTemplate FallbackTemplate = new ControlTemplate(() => {
 			var root = new Grid { ColumnDefinitions = { new ColumnDefinition { Width = GridLength.Auto }, new ColumnDefinition { Width = GridLength.Auto } } };

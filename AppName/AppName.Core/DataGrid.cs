@@ -29,13 +29,13 @@ namespace AppName.Core
 	// sortable column sorts by it, a second tap reverses the order; a tapped row is highlighted.
 	public class DataGrid : ContentView
 	{
-		public static readonly BindableProperty ItemsSourceProperty = Bp.Create<DataGrid, IEnumerable>(nameof(ItemsSource), null, g => g.watcher.Watch(g.ItemsSource));
-		public static readonly BindableProperty RowHeightProperty = Bp.Create<DataGrid, double>(nameof(RowHeight), 40d, g => g.Rebuild());
-		public static readonly BindableProperty SelectionModeProperty = Bp.Create<DataGrid, DataGridSelectionMode>(nameof(SelectionMode), DataGridSelectionMode.None, g => g.Rebuild());
-		public static readonly BindableProperty SelectedBackgroundColorProperty = Bp.Create<DataGrid, Color>(nameof(SelectedBackgroundColor), Color.Default, g => g.Rebuild());
-		public static readonly BindableProperty HeaderRowBackgroundColorProperty = Bp.Create<DataGrid, Color>(nameof(HeaderRowBackgroundColor), Color.Default);
-		public static readonly BindableProperty GridSeparatorVisibilityProperty = Bp.Create<DataGrid, DataGridSeparatorVisibility>(nameof(GridSeparatorVisibility));
-		public static readonly BindableProperty HeaderSeparatorVisibilityProperty = Bp.Create<DataGrid, DataGridSeparatorVisibility>(nameof(HeaderSeparatorVisibility));
+		public static readonly BindableProperty ItemsSourceProperty = BindableProperties.Create<DataGrid, IEnumerable>(nameof(ItemsSource), null, g => g.watcher.Watch(g.ItemsSource));
+		public static readonly BindableProperty RowHeightProperty = BindableProperties.Create<DataGrid, double>(nameof(RowHeight), 40d, g => g.Rebuild());
+		public static readonly BindableProperty SelectionModeProperty = BindableProperties.Create<DataGrid, DataGridSelectionMode>(nameof(SelectionMode), DataGridSelectionMode.None, g => g.Rebuild());
+		public static readonly BindableProperty SelectedBackgroundColorProperty = BindableProperties.Create<DataGrid, Color>(nameof(SelectedBackgroundColor), Color.Default, g => g.Rebuild());
+		public static readonly BindableProperty HeaderRowBackgroundColorProperty = BindableProperties.Create<DataGrid, Color>(nameof(HeaderRowBackgroundColor), Color.Default);
+		public static readonly BindableProperty GridSeparatorVisibilityProperty = BindableProperties.Create<DataGrid, DataGridSeparatorVisibility>(nameof(GridSeparatorVisibility));
+		public static readonly BindableProperty HeaderSeparatorVisibilityProperty = BindableProperties.Create<DataGrid, DataGridSeparatorVisibility>(nameof(HeaderSeparatorVisibility));
 
 		readonly CollectionWatcher watcher;
 		readonly Grid grid = new Grid { RowSpacing = 0, ColumnSpacing = 0 };
@@ -115,25 +115,25 @@ namespace AppName.Core
 	// A column of a DataGrid; the column itself is the header cell of the grid.
 	public class DataGridColumn : ContentView
 	{
-		public static readonly BindableProperty BindingPathProperty = Bp.Create<DataGridColumn, string>(nameof(BindingPath));
-		public static readonly BindableProperty HeaderTextProperty = Bp.Create<DataGridColumn, string>(nameof(HeaderText));
-		public static readonly BindableProperty StringFormatProperty = Bp.Create<DataGridColumn, string>(nameof(StringFormat));
-		public static readonly BindableProperty CellTemplateProperty = Bp.Create<DataGridColumn, DataTemplate>(nameof(CellTemplate));
-		public static readonly BindableProperty ColumnWidthProperty = Bp.Create<DataGridColumn, GridLength>(nameof(ColumnWidth), GridLength.Star);
-		public static readonly BindableProperty IsSortableProperty = Bp.Create<DataGridColumn, bool>(nameof(IsSortable));
-		public static readonly BindableProperty SortIconsFontFamilyProperty = Bp.Create<DataGridColumn, string>(nameof(SortIconsFontFamily));
-		public static readonly BindableProperty AscendingSortIconTextProperty = Bp.Create<DataGridColumn, string>(nameof(AscendingSortIconText), "\u25B2");
-		public static readonly BindableProperty DescendingSortIconTextProperty = Bp.Create<DataGridColumn, string>(nameof(DescendingSortIconText), "\u25BC");
-		public static readonly BindableProperty HeaderTextColorProperty = Bp.Create<DataGridColumn, Color>(nameof(HeaderTextColor), Color.Default);
-		public static readonly BindableProperty HeaderTextAlignmentProperty = Bp.Create<DataGridColumn, TextAlignment>(nameof(HeaderTextAlignment));
-		public static readonly BindableProperty HeaderFontSizeProperty = Bp.Create<DataGridColumn, double>(nameof(HeaderFontSize), 14d);
-		public static readonly BindableProperty HeaderFontFamilyProperty = Bp.Create<DataGridColumn, string>(nameof(HeaderFontFamily));
-		public static readonly BindableProperty HeaderPaddingProperty = Bp.Create<DataGridColumn, Thickness>(nameof(HeaderPadding));
-		public static readonly BindableProperty CellTextColorProperty = Bp.Create<DataGridColumn, Color>(nameof(CellTextColor), Color.Default);
-		public static readonly BindableProperty CellPaddingProperty = Bp.Create<DataGridColumn, Thickness>(nameof(CellPadding));
-		public static readonly BindableProperty CellFontSizeProperty = Bp.Create<DataGridColumn, double>(nameof(CellFontSize), 14d);
-		public static readonly BindableProperty CellTextAlignmentProperty = Bp.Create<DataGridColumn, TextAlignment?>(nameof(CellTextAlignment));
-		public static readonly BindableProperty CellVerticalAlignmentProperty = Bp.Create<DataGridColumn, DataGridVerticalAlignment>(nameof(CellVerticalAlignment), DataGridVerticalAlignment.Center);
+		public static readonly BindableProperty BindingPathProperty = BindableProperties.Create<DataGridColumn, string>(nameof(BindingPath));
+		public static readonly BindableProperty HeaderTextProperty = BindableProperties.Create<DataGridColumn, string>(nameof(HeaderText));
+		public static readonly BindableProperty StringFormatProperty = BindableProperties.Create<DataGridColumn, string>(nameof(StringFormat));
+		public static readonly BindableProperty CellTemplateProperty = BindableProperties.Create<DataGridColumn, DataTemplate>(nameof(CellTemplate));
+		public static readonly BindableProperty ColumnWidthProperty = BindableProperties.Create<DataGridColumn, GridLength>(nameof(ColumnWidth), GridLength.Star);
+		public static readonly BindableProperty IsSortableProperty = BindableProperties.Create<DataGridColumn, bool>(nameof(IsSortable));
+		public static readonly BindableProperty SortIconsFontFamilyProperty = BindableProperties.Create<DataGridColumn, string>(nameof(SortIconsFontFamily));
+		public static readonly BindableProperty AscendingSortIconTextProperty = BindableProperties.Create<DataGridColumn, string>(nameof(AscendingSortIconText), "\u25B2");
+		public static readonly BindableProperty DescendingSortIconTextProperty = BindableProperties.Create<DataGridColumn, string>(nameof(DescendingSortIconText), "\u25BC");
+		public static readonly BindableProperty HeaderTextColorProperty = BindableProperties.Create<DataGridColumn, Color>(nameof(HeaderTextColor), Color.Default);
+		public static readonly BindableProperty HeaderTextAlignmentProperty = BindableProperties.Create<DataGridColumn, TextAlignment>(nameof(HeaderTextAlignment));
+		public static readonly BindableProperty HeaderFontSizeProperty = BindableProperties.Create<DataGridColumn, double>(nameof(HeaderFontSize), 14d);
+		public static readonly BindableProperty HeaderFontFamilyProperty = BindableProperties.Create<DataGridColumn, string>(nameof(HeaderFontFamily));
+		public static readonly BindableProperty HeaderPaddingProperty = BindableProperties.Create<DataGridColumn, Thickness>(nameof(HeaderPadding));
+		public static readonly BindableProperty CellTextColorProperty = BindableProperties.Create<DataGridColumn, Color>(nameof(CellTextColor), Color.Default);
+		public static readonly BindableProperty CellPaddingProperty = BindableProperties.Create<DataGridColumn, Thickness>(nameof(CellPadding));
+		public static readonly BindableProperty CellFontSizeProperty = BindableProperties.Create<DataGridColumn, double>(nameof(CellFontSize), 14d);
+		public static readonly BindableProperty CellTextAlignmentProperty = BindableProperties.Create<DataGridColumn, TextAlignment?>(nameof(CellTextAlignment));
+		public static readonly BindableProperty CellVerticalAlignmentProperty = BindableProperties.Create<DataGridColumn, DataGridVerticalAlignment>(nameof(CellVerticalAlignment), DataGridVerticalAlignment.Center);
 
 		readonly Label sortIcon = new Label { VerticalTextAlignment = TextAlignment.Center };
 

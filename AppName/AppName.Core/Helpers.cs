@@ -9,7 +9,7 @@ using Xamarin.Forms;
 namespace AppName.Core
 {
 	// Shared plumbing of the controls: bindable property creation, item lists and templates.
-	static class Bp
+	static class BindableProperties
 	{
 		public static BindableProperty Create<TOwner, TValue>(string name, TValue defaultValue = default, Action<TOwner> changed = null, BindingMode mode = BindingMode.OneWay)
 			where TOwner : BindableObject =>

@@ -15,11 +15,11 @@ namespace AppName.Core
 	// A Grid with one view per item, left to right and top to bottom in ColumnCount equal columns.
 	public class GridView : Grid
 	{
-		public static readonly BindableProperty ColumnCountProperty = Bp.Create<GridView, int>(nameof(ColumnCount), 2, g => g.Rebuild());
-		public static readonly BindableProperty RowCountProperty = Bp.Create<GridView, int>(nameof(RowCount), 0, g => g.Rebuild());
-		public static readonly BindableProperty ItemHeightAutoProperty = Bp.Create<GridView, bool>(nameof(ItemHeightAuto), false, g => g.Rebuild());
-		public static readonly BindableProperty ItemsSourceProperty = Bp.Create<GridView, IEnumerable>(nameof(ItemsSource), null, g => g.watcher.Watch(g.ItemsSource));
-		public static readonly BindableProperty ItemTemplateProperty = Bp.Create<GridView, DataTemplate>(nameof(ItemTemplate), null, g => g.Rebuild());
+		public static readonly BindableProperty ColumnCountProperty = BindableProperties.Create<GridView, int>(nameof(ColumnCount), 2, g => g.Rebuild());
+		public static readonly BindableProperty RowCountProperty = BindableProperties.Create<GridView, int>(nameof(RowCount), 0, g => g.Rebuild());
+		public static readonly BindableProperty ItemHeightAutoProperty = BindableProperties.Create<GridView, bool>(nameof(ItemHeightAuto), false, g => g.Rebuild());
+		public static readonly BindableProperty ItemsSourceProperty = BindableProperties.Create<GridView, IEnumerable>(nameof(ItemsSource), null, g => g.watcher.Watch(g.ItemsSource));
+		public static readonly BindableProperty ItemTemplateProperty = BindableProperties.Create<GridView, DataTemplate>(nameof(ItemTemplate), null, g => g.Rebuild());
 
 		readonly CollectionWatcher watcher;
 
@@ -56,9 +56,9 @@ namespace AppName.Core
 	// made from ItemsSource follow the children added directly, with a separator between items.
 	public class WrapPanel : Layout<View>
 	{
-		public static readonly BindableProperty ItemsSourceProperty = Bp.Create<WrapPanel, IEnumerable>(nameof(ItemsSource), null, p => p.watcher.Watch(p.ItemsSource));
-		public static readonly BindableProperty ItemTemplateProperty = Bp.Create<WrapPanel, DataTemplate>(nameof(ItemTemplate), null, p => p.Rebuild());
-		public static readonly BindableProperty ItemSeparatorTemplateProperty = Bp.Create<WrapPanel, DataTemplate>(nameof(ItemSeparatorTemplate), null, p => p.Rebuild());
+		public static readonly BindableProperty ItemsSourceProperty = BindableProperties.Create<WrapPanel, IEnumerable>(nameof(ItemsSource), null, p => p.watcher.Watch(p.ItemsSource));
+		public static readonly BindableProperty ItemTemplateProperty = BindableProperties.Create<WrapPanel, DataTemplate>(nameof(ItemTemplate), null, p => p.Rebuild());
+		public static readonly BindableProperty ItemSeparatorTemplateProperty = BindableProperties.Create<WrapPanel, DataTemplate>(nameof(ItemSeparatorTemplate), null, p => p.Rebuild());
 
 		readonly CollectionWatcher watcher;
 		readonly List<View> generated = new List<View>();
@@ -125,8 +125,8 @@ namespace AppName.Core
 	// Bar behind the native navigation bar: shows its Content; the painting is a renderer's.
 	public class GrialNavigationBar : ContentView
 	{
-		public static readonly BindableProperty UseNavigationPageBarBackgroundColorProperty = Bp.Create<GrialNavigationBar, bool>(nameof(UseNavigationPageBarBackgroundColor));
-		public static readonly BindableProperty UseNavigationPageBarBackgroundGradientProperty = Bp.Create<GrialNavigationBar, bool>(nameof(UseNavigationPageBarBackgroundGradient));
+		public static readonly BindableProperty UseNavigationPageBarBackgroundColorProperty = BindableProperties.Create<GrialNavigationBar, bool>(nameof(UseNavigationPageBarBackgroundColor));
+		public static readonly BindableProperty UseNavigationPageBarBackgroundGradientProperty = BindableProperties.Create<GrialNavigationBar, bool>(nameof(UseNavigationPageBarBackgroundGradient));
 
 		public bool UseNavigationPageBarBackgroundColor { get => (bool)GetValue(UseNavigationPageBarBackgroundColorProperty); set => SetValue(UseNavigationPageBarBackgroundColorProperty, value); }
 		public bool UseNavigationPageBarBackgroundGradient { get => (bool)GetValue(UseNavigationPageBarBackgroundGradientProperty); set => SetValue(UseNavigationPageBarBackgroundGradientProperty, value); }

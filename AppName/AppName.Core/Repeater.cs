@@ -25,18 +25,18 @@ namespace AppName.Core
 	// is then shown with SelectedItemTemplate when there is one.
 	public class Repeater : ContentView
 	{
-		public static readonly BindableProperty ItemsSourceProperty = Bp.Create<Repeater, IEnumerable>(nameof(ItemsSource), null, r => r.watcher.Watch(r.ItemsSource));
-		public static readonly BindableProperty ItemTemplateProperty = Bp.Create<Repeater, DataTemplate>(nameof(ItemTemplate), null, r => r.Rebuild());
-		public static readonly BindableProperty SelectedItemTemplateProperty = Bp.Create<Repeater, DataTemplate>(nameof(SelectedItemTemplate), null, r => r.Rebuild());
-		public static readonly BindableProperty OrientationProperty = Bp.Create<Repeater, RepeaterOrientation>(nameof(Orientation), RepeaterOrientation.Horizontal, r => r.Rebuild());
-		public static readonly BindableProperty ItemSizeProperty = Bp.Create<Repeater, double>(nameof(ItemSize), -1d, r => r.Rebuild());
-		public static readonly BindableProperty SpacingProperty = Bp.Create<Repeater, double>(nameof(Spacing), 0d, r => r.stack.Spacing = r.Spacing);
-		public static readonly BindableProperty ScrollPaddingProperty = Bp.Create<Repeater, Thickness>(nameof(ScrollPadding), default, r => r.stack.Padding = r.ScrollPadding);
-		public static readonly BindableProperty ScrollBarVisibilityProperty = Bp.Create<Repeater, ScrollBarVisibility>(nameof(ScrollBarVisibility), ScrollBarVisibility.Default,
+		public static readonly BindableProperty ItemsSourceProperty = BindableProperties.Create<Repeater, IEnumerable>(nameof(ItemsSource), null, r => r.watcher.Watch(r.ItemsSource));
+		public static readonly BindableProperty ItemTemplateProperty = BindableProperties.Create<Repeater, DataTemplate>(nameof(ItemTemplate), null, r => r.Rebuild());
+		public static readonly BindableProperty SelectedItemTemplateProperty = BindableProperties.Create<Repeater, DataTemplate>(nameof(SelectedItemTemplate), null, r => r.Rebuild());
+		public static readonly BindableProperty OrientationProperty = BindableProperties.Create<Repeater, RepeaterOrientation>(nameof(Orientation), RepeaterOrientation.Horizontal, r => r.Rebuild());
+		public static readonly BindableProperty ItemSizeProperty = BindableProperties.Create<Repeater, double>(nameof(ItemSize), -1d, r => r.Rebuild());
+		public static readonly BindableProperty SpacingProperty = BindableProperties.Create<Repeater, double>(nameof(Spacing), 0d, r => r.stack.Spacing = r.Spacing);
+		public static readonly BindableProperty ScrollPaddingProperty = BindableProperties.Create<Repeater, Thickness>(nameof(ScrollPadding), default, r => r.stack.Padding = r.ScrollPadding);
+		public static readonly BindableProperty ScrollBarVisibilityProperty = BindableProperties.Create<Repeater, ScrollBarVisibility>(nameof(ScrollBarVisibility), ScrollBarVisibility.Default,
 			r => r.scroll.HorizontalScrollBarVisibility = r.scroll.VerticalScrollBarVisibility = r.ScrollBarVisibility);
-		public static readonly BindableProperty SelectionModeProperty = Bp.Create<Repeater, RepeaterSelectionMode>(nameof(SelectionMode), RepeaterSelectionMode.None, r => r.Rebuild());
-		public static readonly BindableProperty InitialSelectionProperty = Bp.Create<Repeater, RepeaterInitialSelection>(nameof(InitialSelection), RepeaterInitialSelection.None, r => r.Rebuild());
-		public static readonly BindableProperty SelectedItemProperty = Bp.Create<Repeater, object>(nameof(SelectedItem), null, r => r.Rebuild(), BindingMode.TwoWay);
+		public static readonly BindableProperty SelectionModeProperty = BindableProperties.Create<Repeater, RepeaterSelectionMode>(nameof(SelectionMode), RepeaterSelectionMode.None, r => r.Rebuild());
+		public static readonly BindableProperty InitialSelectionProperty = BindableProperties.Create<Repeater, RepeaterInitialSelection>(nameof(InitialSelection), RepeaterInitialSelection.None, r => r.Rebuild());
+		public static readonly BindableProperty SelectedItemProperty = BindableProperties.Create<Repeater, object>(nameof(SelectedItem), null, r => r.Rebuild(), BindingMode.TwoWay);
 
 		readonly CollectionWatcher watcher;
 		readonly ScrollView scroll = new ScrollView();

@@ -16,14 +16,14 @@ namespace AppName.Core
 	[ContentProperty(nameof(Tabs))]
 	public class TabControl : ContentView
 	{
-		public static readonly BindableProperty TabStripPlacementProperty = Bp.Create<TabControl, TabStripPlacement>(nameof(TabStripPlacement), TabStripPlacement.Top, t => t.Arrange());
-		public static readonly BindableProperty TabStripBackgroundColorProperty = Bp.Create<TabControl, Color>(nameof(TabStripBackgroundColor), Color.Default, t => t.strip.BackgroundColor = t.TabStripBackgroundColor);
-		public static readonly BindableProperty TabContentBackgroundColorProperty = Bp.Create<TabControl, Color>(nameof(TabContentBackgroundColor), Color.Default, t => t.body.BackgroundColor = t.TabContentBackgroundColor);
-		public static readonly BindableProperty TabItemStyleProperty = Bp.Create<TabControl, Style>(nameof(TabItemStyle), null, t => t.Rebuild());
-		public static readonly BindableProperty TabItemControlTemplateProperty = Bp.Create<TabControl, ControlTemplate>(nameof(TabItemControlTemplate), null, t => t.Rebuild());
-		public static readonly BindableProperty TabStripStyleProperty = Bp.Create<TabControl, Style>(nameof(TabStripStyle), null, t => t.strip.Style = t.TabStripStyle);
-		public static readonly BindableProperty TabStripHeightProperty = Bp.Create<TabControl, double>(nameof(TabStripHeight), -1d, t => t.strip.HeightRequest = t.TabStripHeight);
-		public static readonly BindableProperty AnimateTransitionProperty = Bp.Create<TabControl, bool>(nameof(AnimateTransition));
+		public static readonly BindableProperty TabStripPlacementProperty = BindableProperties.Create<TabControl, TabStripPlacement>(nameof(TabStripPlacement), TabStripPlacement.Top, t => t.Arrange());
+		public static readonly BindableProperty TabStripBackgroundColorProperty = BindableProperties.Create<TabControl, Color>(nameof(TabStripBackgroundColor), Color.Default, t => t.strip.BackgroundColor = t.TabStripBackgroundColor);
+		public static readonly BindableProperty TabContentBackgroundColorProperty = BindableProperties.Create<TabControl, Color>(nameof(TabContentBackgroundColor), Color.Default, t => t.body.BackgroundColor = t.TabContentBackgroundColor);
+		public static readonly BindableProperty TabItemStyleProperty = BindableProperties.Create<TabControl, Style>(nameof(TabItemStyle), null, t => t.Rebuild());
+		public static readonly BindableProperty TabItemControlTemplateProperty = BindableProperties.Create<TabControl, ControlTemplate>(nameof(TabItemControlTemplate), null, t => t.Rebuild());
+		public static readonly BindableProperty TabStripStyleProperty = BindableProperties.Create<TabControl, Style>(nameof(TabStripStyle), null, t => t.strip.Style = t.TabStripStyle);
+		public static readonly BindableProperty TabStripHeightProperty = BindableProperties.Create<TabControl, double>(nameof(TabStripHeight), -1d, t => t.strip.HeightRequest = t.TabStripHeight);
+		public static readonly BindableProperty AnimateTransitionProperty = BindableProperties.Create<TabControl, bool>(nameof(AnimateTransition));
 
 		static readonly ControlTemplate DefaultHeader = new ControlTemplate(() => {
 			var label = new Label { HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, 12) };
@@ -106,28 +106,28 @@ namespace AppName.Core
 	[ContentProperty(nameof(Content))]
 	public class TabItem : TemplatedView
 	{
-		public static readonly BindableProperty ContentProperty = Bp.Create<TabItem, View>(nameof(Content), null, t => t.Owner?.OnContentChanged(t));
-		public static readonly BindableProperty TextProperty = Bp.Create<TabItem, string>(nameof(Text));
-		public static readonly BindableProperty IconTextProperty = Bp.Create<TabItem, string>(nameof(IconText), null, t => t.Refresh());
-		public static readonly BindableProperty IconImageProperty = Bp.Create<TabItem, ImageSource>(nameof(IconImage), null, t => t.Refresh());
-		public static readonly BindableProperty IconImageSelectedProperty = Bp.Create<TabItem, ImageSource>(nameof(IconImageSelected), null, t => t.Refresh());
-		public static readonly BindableProperty BadgeTextProperty = Bp.Create<TabItem, string>(nameof(BadgeText));
-		public static readonly BindableProperty FontSizeProperty = Bp.Create<TabItem, double>(nameof(FontSize), 14d);
-		public static readonly BindableProperty TextColorProperty = Bp.Create<TabItem, Color>(nameof(TextColor), Color.Default, t => t.Refresh());
-		public static readonly BindableProperty TextColorSelectedProperty = Bp.Create<TabItem, Color>(nameof(TextColorSelected), Color.Default, t => t.Refresh());
-		public static readonly BindableProperty IconTextFontFamilyProperty = Bp.Create<TabItem, string>(nameof(IconTextFontFamily));
-		public static readonly BindableProperty IconTextFontSizeProperty = Bp.Create<TabItem, double>(nameof(IconTextFontSize), 14d);
-		public static readonly BindableProperty IconTextColorProperty = Bp.Create<TabItem, Color>(nameof(IconTextColor), Color.Default, t => t.Refresh());
-		public static readonly BindableProperty IconTextColorSelectedProperty = Bp.Create<TabItem, Color>(nameof(IconTextColorSelected), Color.Default, t => t.Refresh());
-		public static readonly BindableProperty BadgeTextColorProperty = Bp.Create<TabItem, Color>(nameof(BadgeTextColor), Color.Default);
-		public static readonly BindableProperty BadgeBackgroundColorProperty = Bp.Create<TabItem, Color>(nameof(BadgeBackgroundColor), Color.Default);
+		public static readonly BindableProperty ContentProperty = BindableProperties.Create<TabItem, View>(nameof(Content), null, t => t.Owner?.OnContentChanged(t));
+		public static readonly BindableProperty TextProperty = BindableProperties.Create<TabItem, string>(nameof(Text));
+		public static readonly BindableProperty IconTextProperty = BindableProperties.Create<TabItem, string>(nameof(IconText), null, t => t.Refresh());
+		public static readonly BindableProperty IconImageProperty = BindableProperties.Create<TabItem, ImageSource>(nameof(IconImage), null, t => t.Refresh());
+		public static readonly BindableProperty IconImageSelectedProperty = BindableProperties.Create<TabItem, ImageSource>(nameof(IconImageSelected), null, t => t.Refresh());
+		public static readonly BindableProperty BadgeTextProperty = BindableProperties.Create<TabItem, string>(nameof(BadgeText));
+		public static readonly BindableProperty FontSizeProperty = BindableProperties.Create<TabItem, double>(nameof(FontSize), 14d);
+		public static readonly BindableProperty TextColorProperty = BindableProperties.Create<TabItem, Color>(nameof(TextColor), Color.Default, t => t.Refresh());
+		public static readonly BindableProperty TextColorSelectedProperty = BindableProperties.Create<TabItem, Color>(nameof(TextColorSelected), Color.Default, t => t.Refresh());
+		public static readonly BindableProperty IconTextFontFamilyProperty = BindableProperties.Create<TabItem, string>(nameof(IconTextFontFamily));
+		public static readonly BindableProperty IconTextFontSizeProperty = BindableProperties.Create<TabItem, double>(nameof(IconTextFontSize), 14d);
+		public static readonly BindableProperty IconTextColorProperty = BindableProperties.Create<TabItem, Color>(nameof(IconTextColor), Color.Default, t => t.Refresh());
+		public static readonly BindableProperty IconTextColorSelectedProperty = BindableProperties.Create<TabItem, Color>(nameof(IconTextColorSelected), Color.Default, t => t.Refresh());
+		public static readonly BindableProperty BadgeTextColorProperty = BindableProperties.Create<TabItem, Color>(nameof(BadgeTextColor), Color.Default);
+		public static readonly BindableProperty BadgeBackgroundColorProperty = BindableProperties.Create<TabItem, Color>(nameof(BadgeBackgroundColor), Color.Default);
 
 		internal static readonly BindablePropertyKey IsSelectedPropertyKey = BindableProperty.CreateReadOnly(nameof(IsSelected), typeof(bool), typeof(TabItem), false,
 			propertyChanged: (b, o, n) => ((TabItem)b).Refresh());
-		static readonly BindablePropertyKey CurrentTextColorPropertyKey = Bp.ReadOnly<TabItem, Color>(nameof(CurrentTextColor), Color.Default);
-		static readonly BindablePropertyKey CurrentIconTextColorPropertyKey = Bp.ReadOnly<TabItem, Color>(nameof(CurrentIconTextColor), Color.Default);
-		static readonly BindablePropertyKey CurrentIconTextPropertyKey = Bp.ReadOnly<TabItem, string>(nameof(CurrentIconText));
-		static readonly BindablePropertyKey CurrentIconImagePropertyKey = Bp.ReadOnly<TabItem, ImageSource>(nameof(CurrentIconImage));
+		static readonly BindablePropertyKey CurrentTextColorPropertyKey = BindableProperties.ReadOnly<TabItem, Color>(nameof(CurrentTextColor), Color.Default);
+		static readonly BindablePropertyKey CurrentIconTextColorPropertyKey = BindableProperties.ReadOnly<TabItem, Color>(nameof(CurrentIconTextColor), Color.Default);
+		static readonly BindablePropertyKey CurrentIconTextPropertyKey = BindableProperties.ReadOnly<TabItem, string>(nameof(CurrentIconText));
+		static readonly BindablePropertyKey CurrentIconImagePropertyKey = BindableProperties.ReadOnly<TabItem, ImageSource>(nameof(CurrentIconImage));
 		public static readonly BindableProperty IsSelectedProperty = IsSelectedPropertyKey.BindableProperty;
 		public static readonly BindableProperty CurrentTextColorProperty = CurrentTextColorPropertyKey.BindableProperty;
 		public static readonly BindableProperty CurrentIconTextColorProperty = CurrentIconTextColorPropertyKey.BindableProperty;

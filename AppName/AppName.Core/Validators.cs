@@ -7,7 +7,7 @@ namespace AppName.Core
 	// Checks the entry's text on every change; an empty entry counts as valid, so no error shows before typing.
 	public abstract class EntryValidatorBehavior : Behavior<Entry>
 	{
-		public static readonly BindableProperty IsValidProperty = Bp.Create<EntryValidatorBehavior, bool>(nameof(IsValid), true);
+		public static readonly BindableProperty IsValidProperty = BindableProperties.Create<EntryValidatorBehavior, bool>(nameof(IsValid), true);
 
 		public bool IsValid { get => (bool)GetValue(IsValidProperty); set => SetValue(IsValidProperty, value); }
 
@@ -56,7 +56,7 @@ namespace AppName.Core
 	// Valid when the entry's text equals TextToMatch.
 	public class TextMatchValidatorBehavior : EntryValidatorBehavior
 	{
-		public static readonly BindableProperty TextToMatchProperty = Bp.Create<TextMatchValidatorBehavior, string>(nameof(TextToMatch), null, v => {
+		public static readonly BindableProperty TextToMatchProperty = BindableProperties.Create<TextMatchValidatorBehavior, string>(nameof(TextToMatch), null, v => {
 			if (!string.IsNullOrEmpty(v.Entry?.Text))
 				v.Validate();
 		});

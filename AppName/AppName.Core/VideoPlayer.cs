@@ -8,20 +8,20 @@ namespace AppName.Core
 	// renderer's. While Message holds an error the error template is shown instead of the skin.
 	public class VideoPlayer : TemplatedView
 	{
-		public static readonly BindableProperty SourceProperty = Bp.Create<VideoPlayer, string>(nameof(Source), null, p => p.IsPlaying = p.AutoPlay && p.Source != null);
-		public static readonly BindableProperty SkinTemplateProperty = Bp.Create<VideoPlayer, ControlTemplate>(nameof(SkinTemplate), null, p => p.ShowTemplate());
-		public static readonly BindableProperty ErrorTemplateProperty = Bp.Create<VideoPlayer, ControlTemplate>(nameof(ErrorTemplate), null, p => p.ShowTemplate());
-		public static readonly BindableProperty LoadingSpinnerColorProperty = Bp.Create<VideoPlayer, Color>(nameof(LoadingSpinnerColor), Color.Default);
-		public static readonly BindableProperty AutoPlayProperty = Bp.Create<VideoPlayer, bool>(nameof(AutoPlay));
-		public static readonly BindableProperty IsMutedProperty = Bp.Create<VideoPlayer, bool>(nameof(IsMuted));
-		public static readonly BindableProperty RepeatProperty = Bp.Create<VideoPlayer, bool>(nameof(Repeat));
-		public static readonly BindableProperty AspectProperty = Bp.Create<VideoPlayer, Aspect>(nameof(Aspect), Aspect.AspectFit);
-		public static readonly BindableProperty VideoProgressProperty = Bp.Create<VideoPlayer, double>(nameof(VideoProgress), 0d, null, BindingMode.TwoWay);
-		public static readonly BindableProperty PositionProperty = Bp.Create<VideoPlayer, TimeSpan>(nameof(Position));
-		public static readonly BindableProperty DurationProperty = Bp.Create<VideoPlayer, TimeSpan>(nameof(Duration));
-		public static readonly BindableProperty IsPlayingProperty = Bp.Create<VideoPlayer, bool>(nameof(IsPlaying));
-		public static readonly BindableProperty IsFullScreenProperty = Bp.Create<VideoPlayer, bool>(nameof(IsFullScreen));
-		public static readonly BindableProperty MessageProperty = Bp.Create<VideoPlayer, string>(nameof(Message), null, p => p.ShowTemplate());
+		public static readonly BindableProperty SourceProperty = BindableProperties.Create<VideoPlayer, string>(nameof(Source), null, p => p.IsPlaying = p.AutoPlay && p.Source != null);
+		public static readonly BindableProperty SkinTemplateProperty = BindableProperties.Create<VideoPlayer, ControlTemplate>(nameof(SkinTemplate), null, p => p.ShowTemplate());
+		public static readonly BindableProperty ErrorTemplateProperty = BindableProperties.Create<VideoPlayer, ControlTemplate>(nameof(ErrorTemplate), null, p => p.ShowTemplate());
+		public static readonly BindableProperty LoadingSpinnerColorProperty = BindableProperties.Create<VideoPlayer, Color>(nameof(LoadingSpinnerColor), Color.Default);
+		public static readonly BindableProperty AutoPlayProperty = BindableProperties.Create<VideoPlayer, bool>(nameof(AutoPlay));
+		public static readonly BindableProperty IsMutedProperty = BindableProperties.Create<VideoPlayer, bool>(nameof(IsMuted));
+		public static readonly BindableProperty RepeatProperty = BindableProperties.Create<VideoPlayer, bool>(nameof(Repeat));
+		public static readonly BindableProperty AspectProperty = BindableProperties.Create<VideoPlayer, Aspect>(nameof(Aspect), Aspect.AspectFit);
+		public static readonly BindableProperty VideoProgressProperty = BindableProperties.Create<VideoPlayer, double>(nameof(VideoProgress), 0d, null, BindingMode.TwoWay);
+		public static readonly BindableProperty PositionProperty = BindableProperties.Create<VideoPlayer, TimeSpan>(nameof(Position));
+		public static readonly BindableProperty DurationProperty = BindableProperties.Create<VideoPlayer, TimeSpan>(nameof(Duration));
+		public static readonly BindableProperty IsPlayingProperty = BindableProperties.Create<VideoPlayer, bool>(nameof(IsPlaying));
+		public static readonly BindableProperty IsFullScreenProperty = BindableProperties.Create<VideoPlayer, bool>(nameof(IsFullScreen));
+		public static readonly BindableProperty MessageProperty = BindableProperties.Create<VideoPlayer, string>(nameof(Message), null, p => p.ShowTemplate());
 
 		public VideoPlayer()
 		{
@@ -68,7 +68,7 @@ namespace AppName.Core
 	// Opens a full-screen player of Source when the button is clicked; leaving full screen closes it.
 	public class FullScreenVideoBehavior : Behavior<Button>
 	{
-		public static readonly BindableProperty SourceProperty = Bp.Create<FullScreenVideoBehavior, string>(nameof(Source));
+		public static readonly BindableProperty SourceProperty = BindableProperties.Create<FullScreenVideoBehavior, string>(nameof(Source));
 
 		public string Source { get => (string)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
 		public ControlTemplate SkinTemplate { get; set; }
