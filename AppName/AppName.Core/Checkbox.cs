@@ -80,7 +80,7 @@ namespace AppName.Core
 		// into the template's presenter: both take the checkbox's.
 		void ShareBindingContext()
 		{
-			foreach (var child in ((IElementController)this).LogicalChildren)
+			foreach (var child in LogicalChildren)
 				SetInheritedBindingContext(child, BindingContext);
 			if (Content != null)
 				SetInheritedBindingContext(Content, BindingContext);
@@ -98,7 +98,7 @@ namespace AppName.Core
 
 		static Element FindByStyleId(Element element, string name)
 		{
-			foreach (var child in ((IElementController)element).LogicalChildren) {
+			foreach (var child in element.LogicalChildren) {
 				if (child.StyleId == name)
 					return child;
 				if (FindByStyleId(child, name) is Element found)
