@@ -14,7 +14,7 @@ namespace AppName.Core
 		public static BindableProperty Create<TOwner, TValue>(string name, TValue defaultValue = default, Action<TOwner> changed = null, BindingMode mode = BindingMode.OneWay)
 			where TOwner : BindableObject =>
 			BindableProperty.Create(name, typeof(TValue), typeof(TOwner), defaultValue, mode,
-				propertyChanged: changed == null ? null : (BindableProperty.BindingPropertyChangedDelegate)((b, o, n) => changed((TOwner)b)));
+				propertyChanged: changed == null ? null : (b, o, n) => changed((TOwner)b));
 
 		public static BindablePropertyKey ReadOnly<TOwner, TValue>(string name, TValue defaultValue = default) =>
 			BindableProperty.CreateReadOnly(name, typeof(TValue), typeof(TOwner), defaultValue);
