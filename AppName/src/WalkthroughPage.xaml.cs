@@ -10,7 +10,7 @@ namespace AppName
             InitializeComponent();
 
             // The view model receives the Close and MoveNext callbacks, in that order.
-            BindingContext = new WalkthroughViewModel(new Func<Task>(this.Close), new Func<Task>(this.MoveNext));
+            BindingContext = new WalkthroughViewModel(Close, MoveNext);
         }
     }
 }
