@@ -240,10 +240,10 @@ namespace AppName
 		{
 			public CheckoutPage Root { get; set; }
 
-			public object LoadDataTemplate() => new df { parentValues = new object[] { Root } }.LoadDataTemplate();
+			public object LoadDataTemplate() => new SelectedShippingOptionTemplate { parentValues = new object[] { Root } }.LoadDataTemplate();
 		}
 
-		private sealed partial class df
+		private sealed partial class SelectedShippingOptionTemplate
 		{
 			internal object[] parentValues;
 		}

@@ -7,7 +7,7 @@ namespace AppName
 {
     public partial class CheckoutPage : ContentPage
     {
-        private sealed partial class df
+        private sealed partial class SelectedShippingOptionTemplate
         {
             /// <summary>
             /// Builds one row: an always-checked checkbox in an auto-width column, and the label
@@ -45,7 +45,7 @@ namespace AppName
                 // Column 1 is the star column; the checkbox stays in column 0.
                 Grid.SetColumn(label, 1);
 
-                var loading = new Grid
+                var row = new Grid
                 {
                     ColumnSpacing = 10,
                     ColumnDefinitions =
@@ -72,7 +72,7 @@ namespace AppName
                         label
                     }
                 };
-                return loading;
+                return row;
             }
 
             /// <summary>
