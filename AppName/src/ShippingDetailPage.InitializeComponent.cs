@@ -80,7 +80,7 @@ namespace AppName
             idColumnStyle.Setters.Add (new Setter { Property = DataGridColumn.ColumnWidthProperty, Value = new GridLength (120) });
             var idCellTemplate = new DataTemplate ();
             var idCellTemplateSetter = new Setter { Property = DataGridColumn.CellTemplateProperty };
-            var idCellTemplateLoader = new ShipmentRowTemplate ();
+            var idCellTemplateLoader = new IdCellTemplateLoader ();
             idCellTemplateLoader.parentValues = new object[] { idCellTemplate, idCellTemplateSetter, idColumnStyle, this };
             idCellTemplateLoader.root = this;
             ((IDataTemplate)idCellTemplate).LoadTemplate = idCellTemplateLoader.LoadDataTemplate;
@@ -94,7 +94,7 @@ namespace AppName
             progressColumnStyle.Setters.Add (new Setter { Property = DataGridColumn.ColumnWidthProperty, Value = new GridLength (85) });
             var progressCellTemplate = new DataTemplate ();
             var progressCellTemplateSetter = new Setter { Property = DataGridColumn.CellTemplateProperty };
-            var progressCellTemplateLoader = new DetailTemplate ();
+            var progressCellTemplateLoader = new ProgressCellTemplateLoader ();
             progressCellTemplateLoader.parentValues = new object[] { progressCellTemplate, progressCellTemplateSetter, progressColumnStyle, this };
             progressCellTemplateLoader.root = this;
             ((IDataTemplate)progressCellTemplate).LoadTemplate = progressCellTemplateLoader.LoadDataTemplate;

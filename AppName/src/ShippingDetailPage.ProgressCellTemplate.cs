@@ -14,20 +14,20 @@ namespace AppName
             base.OnAppearing();
         }
 
-        DataTemplate LoadDataTemplate()
+        DataTemplate CreateProgressCellTemplate()
         {
             // The factory runs once per item, so each row gets its own bar and binding.
             return new DataTemplate(() =>
             {
-                var loadingBar = new ProgressBar
+                var progressBar = new ProgressBar
                 {
                     VerticalOptions = LayoutOptions.Center,
                     HorizontalOptions = LayoutOptions.Fill
                 };
                 // The path resolves against each item's BindingContext, and Xamarin.Forms clamps
                 // Progress to 0 through 1, so items should supply fractions.
-                loadingBar.SetBinding(ProgressBar.ProgressProperty, "Progress");
-                return loadingBar;
+                progressBar.SetBinding(ProgressBar.ProgressProperty, "Progress");
+                return progressBar;
 
             });
         }

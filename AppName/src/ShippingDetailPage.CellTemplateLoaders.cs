@@ -10,11 +10,11 @@ namespace AppName
 			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(global::AppName.ShippingDetailPage));
 		}
 
-		private sealed class ShipmentRowTemplate
+		private sealed class IdCellTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ShippingDetailPage root;
-			public ShipmentRowTemplate()
+			public IdCellTemplateLoader()
 			{
 			}
 
@@ -93,15 +93,15 @@ namespace AppName
 			}
 		}
 
-		private sealed partial class DetailTemplate
+		private sealed partial class ProgressCellTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ShippingDetailPage root;
-			public DetailTemplate()
+			public ProgressCellTemplateLoader()
 			{
 			}
 
-			internal object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
+			internal object LoadDataTemplate() => root.CreateProgressCellTemplate().CreateContent();
 		}
 	}
 }
