@@ -20,17 +20,17 @@ namespace AppName
             carousel.Position = 1;
         }
 
-        object LoadFirstPage() => new fn { root = this, parentValues = new object[] { this } }.LoadDataTemplate();
+        object LoadFirstPage() => new FirstPageTemplateLoader { root = this, parentValues = new object[] { this } }.LoadDataTemplate();
 
-        object LoadSecondPage() => new FeaturedItemTemplateLoader { root = this }.LoadDataTemplate();
+        object LoadSecondPage() => new SecondPageTemplateLoader { root = this }.LoadDataTemplate();
 
-        private sealed partial class fn
+        private sealed partial class FirstPageTemplateLoader
         {
             internal FeaturedMovieItemTemplate root;
             internal object[] parentValues;
         }
 
-        private sealed partial class FeaturedItemTemplateLoader
+        private sealed partial class SecondPageTemplateLoader
         {
             internal FeaturedMovieItemTemplate root;
         }

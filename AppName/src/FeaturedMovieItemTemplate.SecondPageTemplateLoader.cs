@@ -8,7 +8,7 @@ namespace AppName
 {
 	public partial class FeaturedMovieItemTemplate : ContentView
 	{
-		private sealed partial class FeaturedItemTemplateLoader
+		private sealed partial class SecondPageTemplateLoader
 		{
 			/// <summary>
 			/// Builds the card once per data template use; every element's data comes from
@@ -23,7 +23,7 @@ namespace AppName
 				// Rows: backdrop (70 star), overview (sized to content), rating strip (fixed 120),
 				// cast (30 star). The two star rows split what is left 70:30 after the overview
 				// and the 120 strip.
-				var s = new Grid
+				var contentGrid = new Grid
 				{
 					RowSpacing = 0,
 					RowDefinitions =
@@ -36,7 +36,7 @@ namespace AppName
 				};
 				// Everything inside binds relative to the "Value" member of the outer context, so
 				// the paths below are movie properties.
-				s.SetBinding(BindableObject.BindingContextProperty, "Value");
+				contentGrid.SetBinding(BindableObject.BindingContextProperty, "Value");
 
 				var imageGrid = new Grid();
 				Grid.SetRow(imageGrid, 0);
@@ -129,7 +129,7 @@ namespace AppName
 				playButton.Behaviors.Add(videoBehavior);
 				imageGrid.Children.Add(playButton);
 
-				s.Children.Add(imageGrid);
+				contentGrid.Children.Add(imageGrid);
 
 				var overviewFooter = new StackLayout
 				{
@@ -157,7 +157,7 @@ namespace AppName
 				overviewText.SetDynamicResource(Label.TextColorProperty, "OverImageTextColor");
 				overviewFooter.Children.Add(overviewText);
 
-				s.Children.Add(overviewFooter);
+				contentGrid.Children.Add(overviewFooter);
 
 				// The strip background and the rating grid both sit in row 2; the box fills the
 				// full width while the grid is centred and padded on top of it.
@@ -166,7 +166,7 @@ namespace AppName
 					BackgroundColor = Color.FromRgba(0, 0, 0, 0.13333334028720856)
 				};
 				Grid.SetRow(ratingBackground, 2);
-				s.Children.Add(ratingBackground);
+				contentGrid.Children.Add(ratingBackground);
 
 				var ratingGrid = new Grid
 				{
@@ -207,7 +207,7 @@ namespace AppName
 				genresPanel.SetBinding(Core.WrapPanel.ItemsSourceProperty, "Genres");
 				ratingGrid.Children.Add(genresPanel);
 
-				s.Children.Add(ratingGrid);
+				contentGrid.Children.Add(ratingGrid);
 
 				var castPanel = new Core.WrapPanel
 				{
@@ -241,11 +241,11 @@ namespace AppName
 				// panel, so it reads as a prefix for the list.
 				castPanel.Children.Add(castLabel);
 
-				s.Children.Add(castPanel);
+				contentGrid.Children.Add(castPanel);
 
 				// The styled grid is wrapped in a plain root that carries the name scope, so
 				// "Play" and "overviewFooter" resolve by name from this root.
-				templateRoot.Children.Add(s);
+				templateRoot.Children.Add(contentGrid);
 				return templateRoot;
 			}
 		}

@@ -8,7 +8,7 @@ namespace AppName
 {
     public partial class FeaturedMovieItemTemplate : ContentView
     {
-        private sealed partial class fn
+        private sealed partial class FirstPageTemplateLoader
         {
             /// <summary>
             /// Builds a fresh visual tree on every call, so each item gets its own controls, tap
