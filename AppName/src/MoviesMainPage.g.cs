@@ -60,7 +60,7 @@ namespace AppName
             sectionsRepeater.SetValue(Repeater.ItemSizeProperty, (double)new OnIdiom<double> { Phone = 180d, Tablet = 314d });
 
             var sectionTemplate = new DataTemplate();
-            var sectionTemplateLoader = new fl();
+            var sectionTemplateLoader = new SectionTemplateLoader();
             sectionTemplateLoader.parentValues = new object[] { sectionTemplate, sectionsRepeater, contentGrid, scrollView, rootGrid, this };
             sectionTemplateLoader.root = this;
             ((IDataTemplate)sectionTemplate).LoadTemplate = sectionTemplateLoader.LoadDataTemplate;
@@ -115,7 +115,7 @@ namespace AppName
             featuredCarousel.Behaviors.Add(carouselShadow);
 
             var movieTemplate = new DataTemplate();
-            var movieTemplateLoader = new fm();
+            var movieTemplateLoader = new FeaturedMovieTemplateLoader();
             movieTemplateLoader.parentValues = new object[] { movieTemplate, featuredCarousel, rootGrid, this };
             movieTemplateLoader.root = this;
             ((IDataTemplate)movieTemplate).LoadTemplate = movieTemplateLoader.LoadDataTemplate;

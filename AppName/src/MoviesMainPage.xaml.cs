@@ -28,7 +28,7 @@ namespace AppName
             await Navigation.PushAsync(new FeaturedMoviesPage(((MoviesMainViewModel)BindingContext).Featured));
         }
 
-        private sealed class fl
+        private sealed class SectionTemplateLoader
         {
             internal object[] parentValues;
             internal MoviesMainPage root;
@@ -37,7 +37,7 @@ namespace AppName
         }
 
         // A featured movie in the header: its backdrop with its name over it.
-        private sealed class fm
+        private sealed class FeaturedMovieTemplateLoader
         {
             internal object[] parentValues;
             internal MoviesMainPage root;
