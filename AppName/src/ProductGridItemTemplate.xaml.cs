@@ -18,9 +18,9 @@ namespace AppName
         {
             // BindingContext holds the product the tile shows; a non-ProductData context hands the
             // page null.
-            ProductItemViewPage product = new ProductItemViewPage(BindingContext as ProductData);
+            ProductItemViewPage page = new ProductItemViewPage(BindingContext as ProductData);
             // Pushing requires the tile to sit inside a NavigationPage.
-            await this.Navigation.PushAsync(product);
+            await this.Navigation.PushAsync(page);
 
         }
     }
