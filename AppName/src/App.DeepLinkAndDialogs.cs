@@ -23,7 +23,7 @@ namespace AppName
 		/// Current device identifier.
 		/// </summary>
 		public string DeviceUUId = Guid.NewGuid().ToString();
-		void XamlInit()
+		void InitUserDialogs()
 		{
 			// The page is fetched each time a dialog needs it, so dialogs use whatever MainPage is
 			// current, not the one at startup.

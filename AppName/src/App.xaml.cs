@@ -25,7 +25,7 @@ namespace AppName
         public App()
         {
             InitializeComponent();
-            XamlInit();
+            InitUserDialogs();
             Resources["DefaultStringResources"] = new Resx.AppResources();
             SamplesCatalog.Initialize();
 
@@ -51,10 +51,10 @@ namespace AppName
             var txtFamily = await SecureStorage.GetAsync("txtFamily");
             var txtMobile = await SecureStorage.GetAsync("txtMobile");
 
-            var imagePath = await SecureStorage.GetAsync("strPath");
+            var strPath = await SecureStorage.GetAsync("strPath");
             // The data folder is written only when none is stored, so a previously saved path is
             // kept.
-            if (imagePath == null)
+            if (strPath == null)
             { await SecureStorage.SetAsync("strPath", FileSystem.AppDataDirectory); }
 
             // Without a saved user code the login screen is shown at once; the default folder has
@@ -90,8 +90,7 @@ namespace AppName
                 // for a success code other than 200 OK; it retries and returns the retry's result.
                 if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 { return await Get_LoginFast(entity); }
-                LoginFastValidateUserCode json = Newtonsoft.Json.JsonConvert.DeserializeObject<LoginFastValidateUserCode>(await response.Content.ReadAsStringAsync());
-                return json;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<LoginFastValidateUserCode>(await response.Content.ReadAsStringAsync());
             }
             catch (Exception ex)
             {
