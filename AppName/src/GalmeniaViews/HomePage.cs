@@ -124,20 +124,20 @@ namespace AppName.GalmeniaViews
                 // The XAML binds IsVisible to strHasOffline, strHasVideo and strHasOnline. The
                 // binding turns these "true"/"false" strings into booleans, so each button shows
                 // only when its flag is set.
-                foreach (var ViewModel in classList)
+                foreach (var itmClass in classList)
                 {
-                    if (ViewModel.HasVideo == false)
-                        ViewModel.strHasVideo = "false";
+                    if (itmClass.HasVideo == false)
+                        itmClass.strHasVideo = "false";
                     else
-                        ViewModel.strHasVideo = "true";
-                    if (ViewModel.HasOffline == false)
-                        ViewModel.strHasOffline = "false";
+                        itmClass.strHasVideo = "true";
+                    if (itmClass.HasOffline == false)
+                        itmClass.strHasOffline = "false";
                     else
-                        ViewModel.strHasOffline = "true";
-                    if (ViewModel.HasOnline == false)
-                        ViewModel.strHasOnline = "false";
+                        itmClass.strHasOffline = "true";
+                    if (itmClass.HasOnline == false)
+                        itmClass.strHasOnline = "false";
                     else
-                        ViewModel.strHasOnline = "true";
+                        itmClass.strHasOnline = "true";
 
 
                 }
@@ -261,7 +261,7 @@ namespace AppName.GalmeniaViews
         /// Reloads the class list the same way OnAppearing does, but without the email and mobile
         /// checks.
         /// </summary>
-        private async void btn_Clicked(object sender, EventArgs e)
+        private async void btnRefresh_Clicked(object sender, EventArgs e)
         {
             var _res = await Get_Classes(new UserCodeModel() { UserCode = App._UserCode, Username = App._UserName });
             if (_res == null )
