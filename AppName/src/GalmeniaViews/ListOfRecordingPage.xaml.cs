@@ -70,7 +70,7 @@ namespace AppName.GalmeniaViews
 
                 base.OnAppearing();
 
-                var Class = await Get_ListOfRecordings(new UserGetListOfRecordings()
+                var recordings = await Get_ListOfRecordings(new UserGetListOfRecordings()
                 {
                     UserCode = App._UserCode,
                     Username = App._UserName,
@@ -80,20 +80,20 @@ namespace AppName.GalmeniaViews
                 });
 
                 // A null list is treated the same as no internet: alert, then retry.
-                if (Class == null)
+                if (recordings == null)
                 {
                     await DisplayAlert("عدم دسترسی به اینترنت", "عدم دسترسی به اینترنت\nدوباره سعی کنید", "دوباره تلاش کن");
                     OnAppearing();
                     return;
                 }
 
-                lstView_Classes.ItemsSource = Class.ToList();
+                lstView_Classes.ItemsSource = recordings.ToList();
 
                 App._ClassID = _StudentClasses.ClassID;
 
                 // With zero recordings the empty-state label replaces the list; a later load with
                 // recordings shows the list again.
-                if (Class.Count == 0)
+                if (recordings.Count == 0)
                 {
                     lblNotRecord.IsVisible = true;
                     lstView_Classes.IsVisible = false;
