@@ -21,7 +21,7 @@ namespace AppName.GalmeniaViews
         Label lblFamilyStudent = new Label();
         Label lblFamilyTeacher = new Label();
         ListOfRecordings _itm; 
-        CustomeWebView v;
+        CustomeWebView webView;
         // Set when the page is left, which ends the repeating watermark timers.
         bool _left;
         public LoginInAdobeMeetingRecording(ListOfRecordings itm)
@@ -104,8 +104,7 @@ namespace AppName.GalmeniaViews
                 else
                 {
                     var responseString = await response.Content.ReadAsStringAsync();
-                    var data = JsonConvert.DeserializeObject<AppName.Models.LoginInAdobeMeetingRecording>(responseString);
-                    return data;
+                    return JsonConvert.DeserializeObject<AppName.Models.LoginInAdobeMeetingRecording>(responseString);
                 }
             }
             catch (Exception ex)
@@ -119,8 +118,8 @@ namespace AppName.GalmeniaViews
         }
         public async void RunTimePermission()
         {
-            var statusWriteExternalStorage = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera);
-            if (statusWriteExternalStorage != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
+            var statusCamera = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera);
+            if (statusCamera != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
             {
                 await Utils.CheckPermissions(Permission.Camera);
             }
@@ -161,17 +160,17 @@ namespace AppName.GalmeniaViews
                 if (data.intValue == 1)
                 {
                     // A refresh replaces the earlier web view instead of adding a second one.
-                    if (v != null) stkM.Children.Remove(v);
-                    v = new CustomeWebView();
-                    v.Source = data.stringValue;
+                    if (webView != null) stkM.Children.Remove(webView);
+                    webView = new CustomeWebView();
+                    webView.Source = data.stringValue;
                     RunTimePermission();
                    
-                    AbsoluteLayout.SetLayoutFlags(v, AbsoluteLayoutFlags.All);
+                    AbsoluteLayout.SetLayoutFlags(webView, AbsoluteLayoutFlags.All);
                     // With the All flag, the bounds (1, 1, 1, 1) make the web view fill the whole
                     // layout.
-                    AbsoluteLayout.SetLayoutBounds(v, new Rectangle(1, 1, 1, 1));
+                    AbsoluteLayout.SetLayoutBounds(webView, new Rectangle(1, 1, 1, 1));
                     // The web view goes in as child 0, so the watermark labels draw above it.
-                    stkM.Children.Insert(0, v);
+                    stkM.Children.Insert(0, webView);
                   
                     lblError.HorizontalTextAlignment = TextAlignment.End;
                     lblError.Opacity = .4;
@@ -243,17 +242,17 @@ namespace AppName.GalmeniaViews
             {
                 // Pointing the view at another page and reloading it stops the recording from
                 // playing after the page is left.
-                v.Source = "";
-                v.Source = "https://google.com/";
-                v.IsVisible = false;
-                v.Reload();
-                v.IsEnabled = false;
-                v.RemoveBinding(WebView.SourceProperty);
-                stkM.Children.Remove(v);
-                v = null;
-                var v1 = new WebView();
-                v1.Source = "https://google.com/";
-                stkM.Children.Add(v1);
+                webView.Source = "";
+                webView.Source = "https://google.com/";
+                webView.IsVisible = false;
+                webView.Reload();
+                webView.IsEnabled = false;
+                webView.RemoveBinding(WebView.SourceProperty);
+                stkM.Children.Remove(webView);
+                webView = null;
+                var placeholder = new WebView();
+                placeholder.Source = "https://google.com/";
+                stkM.Children.Add(placeholder);
                 GC.Collect();
             }
             catch { }

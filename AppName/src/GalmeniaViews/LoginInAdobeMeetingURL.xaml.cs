@@ -18,7 +18,7 @@ namespace AppName.GalmeniaViews
         Label lblMobile = new Label();
         Label lblFamilyStudent = new Label();
         Label lblFamilyTeacher = new Label();
-        CustomeWebView v;
+        CustomeWebView webView;
         // Set when the page is left, which ends the repeating watermark timers.
         bool _left;
 
@@ -170,7 +170,7 @@ namespace AppName.GalmeniaViews
             {
 
 
-                var requestStatusResults = await Utils.CheckPermissions(Plugin.Permissions.Abstractions.Permission.Camera);
+                await Utils.CheckPermissions(Plugin.Permissions.Abstractions.Permission.Camera);
 
             }
         }
@@ -217,8 +217,8 @@ namespace AppName.GalmeniaViews
                             Username = App._UserName,
                             ClassID = App._ClassID
                         };
-                        var r = await Get_GetOnlineClass(ent);
-                        if (r == null)
+                        var result = await Get_GetOnlineClass(ent);
+                        if (result == null)
                         {
 
                             await DisplayAlert("عدم دسترسی به اینترنت", "عدم دسترسی به اینترنت\nدوباره سعی کنید", "دوباره تلاش کن");
@@ -228,20 +228,20 @@ namespace AppName.GalmeniaViews
                         }
                         // An intValue of 1 marks success with stringValue as the class URL; any
                         // other value carries a message in stringValue that is shown as is.
-                        if (r.intValue == 1)
+                        if (result.intValue == 1)
                         {
 
 
                             // A refresh replaces the earlier web view instead of adding a second one.
-                            if (v != null) this.stk1.Children.Remove(v);
-                            v = new CustomeWebView();
-                            v.Source = r.stringValue;
+                            if (webView != null) this.stk1.Children.Remove(webView);
+                            webView = new CustomeWebView();
+                            webView.Source = result.stringValue;
                             RunTimePermission();
-                            AbsoluteLayout.SetLayoutFlags(v, (AbsoluteLayoutFlags.All));
+                            AbsoluteLayout.SetLayoutFlags(webView, (AbsoluteLayoutFlags.All));
                             // With all flags proportional, the rectangle (1, 1, 1, 1) fills the
                             // whole layout.
-                            AbsoluteLayout.SetLayoutBounds(v, new Rectangle(1, 1, 1.0, 1));
-                            this.stk1.Children.Insert(0, v);
+                            AbsoluteLayout.SetLayoutBounds(webView, new Rectangle(1, 1, 1.0, 1));
+                            this.stk1.Children.Insert(0, webView);
 
 
                             lblError.HorizontalTextAlignment = TextAlignment.End;
@@ -296,7 +296,7 @@ namespace AppName.GalmeniaViews
                         }
                         else
                         {
-                            await DisplayAlert("خطا", r.stringValue, "بله");
+                            await DisplayAlert("خطا", result.stringValue, "بله");
                             // Returning here leaves the loading indicator and label visible.
                             return;
                         }
@@ -355,23 +355,23 @@ namespace AppName.GalmeniaViews
 
                 // The source is pointed away and reloaded so the live class page stops before the
                 // view is dropped.
-                v.Source = "";
-                v.Source = "https://google.com/";
-                v.IsVisible = false;
-                v.Reload();
-                v.IsEnabled = false;
-                v.RemoveBinding(WebView.SourceProperty);
-                this.stk1.Children.Remove(v);
-                v = null;
+                webView.Source = "";
+                webView.Source = "https://google.com/";
+                webView.IsVisible = false;
+                webView.Reload();
+                webView.IsEnabled = false;
+                webView.RemoveBinding(WebView.SourceProperty);
+                this.stk1.Children.Remove(webView);
+                webView = null;
 
 
 
                 // A placeholder browser is added after removal, so on the next OnAppearing the
                 // layout already holds children and the 60-second timer's count check behaves
                 // differently.
-                var a1 = new WebView();
-                a1.Source = "https://google.com/";
-                stk1.Children.Add(a1);
+                var placeholder = new WebView();
+                placeholder.Source = "https://google.com/";
+                stk1.Children.Add(placeholder);
                 GC.Collect();
 
 
