@@ -80,7 +80,7 @@ namespace AppName.Tests
             Tap("بروزرسانی");
             Assert.True(StubPlatform.RunUntil(() => Screen.Split('\n').Count(l => l.StartsWith("[web]")) == 1 && !Screen.Contains(first), Wait), Screen);
             StubPlatform.AdvanceTime(TimeSpan.FromSeconds(61));
-            var watermark = page.FindByName<AbsoluteLayout>("stk1").Children.OfType<Label>().Single(l => l.Text == "09121111111");
+            var watermark = page.FindByName<AbsoluteLayout>("stkMeeting").Children.OfType<Label>().Single(l => l.Text == "09121111111");
 
             StubPlatform.Back(app);
             WaitFor<HomePage>();

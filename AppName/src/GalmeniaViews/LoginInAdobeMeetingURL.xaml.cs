@@ -39,11 +39,11 @@ namespace AppName.GalmeniaViews
                 Device.BeginInvokeOnMainThread(() =>
                 {
 
-                    if (stk1.Children.Count < 3)
+                    if (stkMeeting.Children.Count < 3)
                     {
-                        stk1.Children.Add(lblMobile);
-                        stk1.Children.Add(lblFamilyTeacher);
-                        stk1.Children.Add(lblFamilyStudent);
+                        stkMeeting.Children.Add(lblMobile);
+                        stkMeeting.Children.Add(lblFamilyTeacher);
+                        stkMeeting.Children.Add(lblFamilyStudent);
                         // Only X and Y are proportional (flags set in OnAppearing), so 0.5/0.3
                         // centres the label horizontally at 30% of the height while 400x100 stays
                         // in device units.
@@ -233,7 +233,7 @@ namespace AppName.GalmeniaViews
 
 
                             // A refresh replaces the earlier web view instead of adding a second one.
-                            if (webView != null) this.stk1.Children.Remove(webView);
+                            if (webView != null) this.stkMeeting.Children.Remove(webView);
                             webView = new CustomeWebView();
                             webView.Source = result.stringValue;
                             RunTimePermission();
@@ -241,7 +241,7 @@ namespace AppName.GalmeniaViews
                             // With all flags proportional, the rectangle (1, 1, 1, 1) fills the
                             // whole layout.
                             AbsoluteLayout.SetLayoutBounds(webView, new Rectangle(1, 1, 1.0, 1));
-                            this.stk1.Children.Insert(0, webView);
+                            this.stkMeeting.Children.Insert(0, webView);
 
 
                             lblError.HorizontalTextAlignment = TextAlignment.End;
@@ -361,7 +361,7 @@ namespace AppName.GalmeniaViews
                 webView.Reload();
                 webView.IsEnabled = false;
                 webView.RemoveBinding(WebView.SourceProperty);
-                this.stk1.Children.Remove(webView);
+                this.stkMeeting.Children.Remove(webView);
                 webView = null;
 
 
@@ -371,7 +371,7 @@ namespace AppName.GalmeniaViews
                 // differently.
                 var placeholder = new WebView();
                 placeholder.Source = "https://google.com/";
-                stk1.Children.Add(placeholder);
+                stkMeeting.Children.Add(placeholder);
                 GC.Collect();
 
 
