@@ -60,13 +60,13 @@ namespace AppName.GalmeniaViews
 				if (response.EnsureSuccessStatusCode().StatusCode == System.Net.HttpStatusCode.OK)
 				{
 					var result = await response.Content.ReadAsStringAsync();
-					List<GetInfo> resX = JsonConvert.DeserializeObject<List<GetInfo>>(result);
+					List<GetInfo> videoList = JsonConvert.DeserializeObject<List<GetInfo>>(result);
 
 					string strPath = await Xamarin.Essentials.SecureStorage.GetAsync("strPath");
 					// If no download folder is stored, every session is shown as not downloaded.
 					if (!string.IsNullOrEmpty(strPath))
 					{
-						foreach (var item in resX)
+						foreach (var item in videoList)
 						{
 							if ((File.Exists(Path.Combine(strPath, item.FileName))))
 							{
@@ -82,7 +82,7 @@ namespace AppName.GalmeniaViews
 								// 13,316,915 bytes / 1024 / 1024 = 12.7, which truncates to 12 and
 								// matches a server size of "12MB". A file that is short by less
 								// than one MB still counts as complete.
-								float ftnFileSize = (float)(info.Length / 1024f / 1024f);
+								float ftnFileSize = info.Length / 1024f / 1024f;
 
 								int intFileSize = 0;
 
@@ -138,14 +138,14 @@ namespace AppName.GalmeniaViews
 					}
 					else
 					{
-						foreach (var item in resX)
+						foreach (var item in videoList)
 						{
 							item.IsNotDownload = "true";
 							item.PlayAble = "false";
 							item.Delete = "false";
 						}
 					}
-					return resX;
+					return videoList;
 				}
 				return null;
 			}
@@ -215,8 +215,8 @@ namespace AppName.GalmeniaViews
 		}
 		async void btnDelete_Clicked(object sender, EventArgs e)
 		{
-			bool present = await DisplayAlert("آیا از حذف فایل اطمینان دارید؟", "پرسش", "بله", "خیر", FlowDirection.RightToLeft);
-			if (!present) { return; }
+			bool confirmed = await DisplayAlert("آیا از حذف فایل اطمینان دارید؟", "پرسش", "بله", "خیر", FlowDirection.RightToLeft);
+			if (!confirmed) { return; }
 
 			GetInfo itmClass = (GetInfo)(sender as Button).CommandParameter;
 			try
@@ -281,7 +281,7 @@ namespace AppName.GalmeniaViews
 				// step, or Play may open a file that the list shows as incomplete.
 				string strFileSizeCloud = itmClass.FileSize.Remove(itmClass.FileSize.Length - 2, 2);
 
-				float ftnFileSize = (float)(info.Length / 1024f / 1024f);
+				float ftnFileSize = info.Length / 1024f / 1024f;
 
 				if (ftnFileSize.ToString().Contains('/'))
 				{
@@ -310,8 +310,8 @@ namespace AppName.GalmeniaViews
 				{
 					// Every .mp4 in the app cache directory is deleted before the player page
 					// opens.
-					string[] fs = Directory.GetFiles(Xamarin.Essentials.FileSystem.CacheDirectory, "*.mp4");
-					foreach (string file in fs)
+					string[] cachedMovies = Directory.GetFiles(Xamarin.Essentials.FileSystem.CacheDirectory, "*.mp4");
+					foreach (string file in cachedMovies)
 					{
 						File.Delete(file);
 					}
