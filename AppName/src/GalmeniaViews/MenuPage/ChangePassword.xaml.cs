@@ -66,8 +66,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 string Result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // The body must be a JSON boolean; anything else throws and ends in the catch,
                 // returning false.
-                var model = JsonConvert.DeserializeObject<bool>(Result);
-                return model;
+                return JsonConvert.DeserializeObject<bool>(Result);
             }
             catch (Exception ex)
             {

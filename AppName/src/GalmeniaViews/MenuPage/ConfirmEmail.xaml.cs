@@ -27,8 +27,7 @@ namespace AppName.GalmeniaViews.MenuPage
             base.OnAppearing();
 
             // A null stored address shows as an empty field.
-            string _username = App._Email == null ? "" : App._Email;
-            txtEmail.Text = _username;
+            txtEmail.Text = App._Email == null ? "" : App._Email;
         }
 
         private async void OnLoginTapped(object sender, EventArgs e)
@@ -86,10 +85,10 @@ namespace AppName.GalmeniaViews.MenuPage
             if (txtEmail.Text.Length < 4)
                 return;
 
-            var value1 = txtEmail.Text;
+            var email = txtEmail.Text;
             Regex reg = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
-            Match match = reg.Match(value1);
+            Match match = reg.Match(email);
             if (!match.Success)
                 return;
 
@@ -115,8 +114,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 StringContent httpContent = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 HttpResponseMessage Response = await client.PostAsync(App._strUrl + "/UserApprovalCodeCheck", httpContent);
 
-                var _HttpResponse = Response.EnsureSuccessStatusCode();
-                if (_HttpResponse.StatusCode != HttpStatusCode.OK)
+                if (Response.EnsureSuccessStatusCode().StatusCode != HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
                     return await Get_Code(entity);
@@ -142,8 +140,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 StringContent httpContent = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 HttpResponseMessage Response = await client.PostAsync(App._strUrl + "/UserEmailRequired", httpContent);
 
-                var _HttpResponse = Response.EnsureSuccessStatusCode();
-                if (_HttpResponse.StatusCode != HttpStatusCode.OK)
+                if (Response.EnsureSuccessStatusCode().StatusCode != HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
                     return await Get_Info(entity);

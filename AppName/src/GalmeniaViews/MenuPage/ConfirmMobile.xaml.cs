@@ -23,8 +23,7 @@ namespace AppName.GalmeniaViews.MenuPage
         {
             base.OnAppearing();
             // A null mobile number is shown as an empty entry.
-            string Mobile = string.IsNullOrEmpty(App._Mobile) ? "" : App._Mobile;
-            txtMobile.Text = Mobile;
+            txtMobile.Text = string.IsNullOrEmpty(App._Mobile) ? "" : App._Mobile;
         }
         private async void OnCloseButtonClicked(object sender, EventArgs args)
         {
@@ -103,9 +102,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 var content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), System.Text.Encoding.UTF8, "application/json");
                 var response = await httpClient.PostAsync(App._strUrl + "/UserMobileRequired", content);
                 // Non-2xx statuses throw here and land in the catch block.
-                var resp1 = response.EnsureSuccessStatusCode();
-                var resp = resp1.StatusCode;
-                if (resp != System.Net.HttpStatusCode.OK)
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
                     return await Get_Info(entity);
@@ -134,9 +131,7 @@ namespace AppName.GalmeniaViews.MenuPage
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
                 var content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(entity), System.Text.Encoding.UTF8, "application/json");
                 var response = await httpClient.PostAsync(App._strUrl + "/UserApprovalCodeCheck", content);
-                var resp1 = response.EnsureSuccessStatusCode();
-                var resp = resp1.StatusCode;
-                if (resp != System.Net.HttpStatusCode.OK)
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     await DisplayAlert("خطا", "عدم دسترسی به سرور\nدوباره سعی کنید", "دوباره تلاش کن");
                     return await Get_Code(entity);
