@@ -15,7 +15,7 @@ namespace XMediaLocal
             var otroPermiso = await CrossPermissions.Current.RequestPermissionsAsync(permiso);
             estado = otroPermiso[permiso];
 
-            return estado == PermissionStatus.Granted? true: false;
+            return estado == PermissionStatus.Granted;
            
 
         }

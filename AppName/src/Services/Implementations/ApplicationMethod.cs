@@ -25,8 +25,7 @@ namespace AppName.Services.Implementations
                 var content = new StringContent(JsonConvert.SerializeObject(entity), Encoding.UTF8, "application/json");
                 var response = await _httpClient.PostAsync(App._strUrl + "/ApplicationError", content);
                 // Throws on a non-2xx status, which the catch turns into false.
-                var reasonNum = response.EnsureSuccessStatusCode().StatusCode;
-                if (reasonNum != System.Net.HttpStatusCode.OK)
+                if (response.EnsureSuccessStatusCode().StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     return false;
                 }
