@@ -5,9 +5,9 @@ using Xamarin.Forms.Xaml;
 namespace AppName.Views.DemoApp.Templates
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Page1 : ContentPage
+    public partial class ClassListPage : ContentPage
     {
-        public Page1 ()
+        public ClassListPage ()
         {
             InitializeComponent ();
         }
