@@ -252,6 +252,7 @@ namespace AppName.Tests
                     stream.Write(new byte[1000], 0, 1000);
                     Thread.Sleep(3000);
                 }
+                catch (IOException) { }
                 catch (SocketException) { }
             }) { IsBackground = true };
             stalled.Start();
